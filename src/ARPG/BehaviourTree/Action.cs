@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+namespace ARPG.BehaviourTree
+{
+	public class Action : NodeChild
+	{
+		/// <summary>
+		/// Action nodes are leaves and accept no children.
+		/// </summary>
+		public override bool enabledAtachChild
+		{
+			get { return false; }
+		}
+		
+		public override string GetDispText()
+		{
+			var text =  base.GetDispText();
+			
+			return text;
+		}
+	}
+}
