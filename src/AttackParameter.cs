@@ -8,6 +8,8 @@ public class AttackParameter
 {
     public enum KnockBackType {
         SameDirection,
+        Front,
+        TargetDirection,
     }
     // 敵味方不分別に攻撃があたる
     public enum AttackType {

@@ -223,11 +223,11 @@ public class DamageManager : ManagerBase
                         // falls back to the hit clip.
                         if (hpStatus.hp <= 0 && attackParameter.finishAudioClip != null)
                         {
-                            var ch = this.soundManager.PlaySE(SOUND_TYPE.SE, attackParameter.finishAudioClip);
+                            this.soundManager.PlaySE(SOUND_TYPE.SE, attackParameter.finishAudioClip);
                         }
                         else if(attackParameter.hitAudioClip != null)
                         {
-                            var ch = this.soundManager.PlaySE(SOUND_TYPE.SE, attackParameter.hitAudioClip);
+                            this.soundManager.PlaySE(SOUND_TYPE.SE, attackParameter.hitAudioClip);
                         }
 
                         // 破壊

@@ -176,7 +176,7 @@ public class SequenceManager : ManagerBase
             var directionHandler = playerControler.GetComponent<DirectionHandler>();
             if (directionHandler != null)
             {
-                if (scenePosition.defaultDirection == EDirection.Left)
+                if (scenePosition.defaultDirection == ARPG.Common.TypeDirection.Left)
                 {
                     directionHandler.Left();
                 }

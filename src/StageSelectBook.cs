@@ -82,7 +82,7 @@ public class StageSelectBook: MonoBehaviour
             _defaultPosition = _camera.transform.position;
             // Only x and y come from move_pos. The camera keeps its own z, so it never moves in
             // depth.
-            _mapPosition = (Vector2)_movePosition.transform.position + _defaultPosition.z * Vector3.forward;
+            _mapPosition = (Vector3)(Vector2)_movePosition.transform.position + _defaultPosition.z * Vector3.forward;
         }
     }
     private void _State_ToMap() {
@@ -108,7 +108,7 @@ public class StageSelectBook: MonoBehaviour
         if (_stageSelectCursor.isEnter) {
             _time = 0.0f;
 
-            _objectPosition = (Vector2)_stageSelectCursor.enterObject.transform.position + _stageSelectCursor.transform.position.z * Vector3.forward;
+            _objectPosition = (Vector3)(Vector2)_stageSelectCursor.enterObject.transform.position + _stageSelectCursor.transform.position.z * Vector3.forward;
             _cursorStartPosition = _stageSelectCursor.transform.position;
 
             _stateAction = _State_MovingPosition;

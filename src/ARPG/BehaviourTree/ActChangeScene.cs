@@ -28,7 +28,7 @@ namespace ARPG.BehaviourTree
 			if (sequenceManager == null)
 				return TypeStatus.Failure;
 			// Only requests the change; Success does not mean the scene has already loaded.
-			sequenceManager.ChangeScene(data.sceneName);
+			sequenceManager.ChangeScene(data.sceneName, null);
 			return TypeStatus.Success;
 		}
 	}

@@ -9,6 +9,10 @@ namespace ARPG.BehaviourTree
     public class Root : Node
     {
         public Data data;
+        [System.Serializable]
+        public struct Data
+        {
+        }
 
         /// <summary>
         /// 接続変更許可

@@ -9,6 +9,10 @@ namespace ARPG.BehaviourTree
     public class Selector_From1 : Composite
     {
         public Data data;
+        [System.Serializable]
+        public struct Data
+        {
+        }
 
         int _indexCurrent;
         protected override void OnInitialize()

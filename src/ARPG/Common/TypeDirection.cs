@@ -1,0 +1,11 @@
+namespace ARPG.Common
+{
+    /// <summary>
+    /// 左右の向き
+    /// </summary>
+    public enum TypeDirection
+    {
+        Left,
+        Right,
+    }
+}

@@ -1,0 +1,4 @@
+// Named in using lines only; nothing in it is used.
+namespace ARPG.Param
+{
+}

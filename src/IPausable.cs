@@ -1,0 +1,8 @@
+/// <summary>
+/// ポーズできるもの
+/// </summary>
+public interface IPausable
+{
+    void Pause();
+    void UnPause();
+}
