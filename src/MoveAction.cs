@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using ARPG_Extension;
 
 /// <summary>
 /// Stores the requested horizontal speed. The restriction checks can force it to 0.
@@ -55,7 +56,7 @@ public class MoveAction : MonoBehaviour, IPausable
 
     void Awake()
     {
-        gameObject.AddComponent<Rigidbody2D_Controler>();
+        this.SetRigidbody2D_Controler();
         _groundChecker = GetComponent<GroundChecker>();
         moveRestriction = GetComponent<MoveRestriction>();
         // At most five rate sources at once. When all slots are taken, TrySetRate returns -1.

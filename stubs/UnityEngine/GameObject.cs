@@ -10,6 +10,8 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal SceneData scene;
         [NonSerialized] internal bool isAsset;
+        // Types whose required components are being added, so two components that require each other add once each.
+        [NonSerialized] readonly HashSet<Type> adding = new HashSet<Type>();
         bool _active = true;
         string _tag = "Untagged";
 
@@ -118,12 +120,14 @@ namespace UnityEngine
         /// <summary>Adds the components named by [RequireComponent] first; Awake runs at once on an active object outside a scene load.</summary>
         public Component AddComponent(Type type)
         {
+            adding.Add(type);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 var needed = req.m_Type0;
-                if (needed != null && !needed.IsAbstract && GetComponent(needed) == null)
+                if (needed != null && !needed.IsAbstract && GetComponent(needed) == null && !adding.Contains(needed))
                     AddComponent(needed);
             }
+            adding.Remove(type);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             World.ComponentAdded(c);

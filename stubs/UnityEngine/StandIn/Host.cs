@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
             IntegrationTest.verdicts.Clear();
             AudioListener.volume = 1;
             Application.dataPathField = ".";
-            Physics2D.gravity = new Vector2(0, -9.81f);
+            Physics2D.Reset();
         }
 
         /// <summary>Registers the code that builds a scene; LoadSceneAsync(name) runs it.</summary>

@@ -1,0 +1,46 @@
+using ARPG.Common;
+using UnityEngine;
+using static Play.Build;
+
+namespace Play
+{
+    public static partial class Scenes
+    {
+        /// <summary>The camera the stage is seen through: Camera, ShakeCamera (scene setup waits for it), CameraTransform.</summary>
+        static GameObject MainCamera(Transform parent, float x, float y)
+        {
+            var cam = Obj("Main Camera", parent, "MainCamera", null, x, y);
+            cam.transform.localPosition = new Vector3(x, y, -10);
+            cam.AddComponent<Camera>();
+            cam.AddComponent<CameraTransform>();
+            cam.AddComponent<ShakeCamera>();
+            return cam;
+        }
+
+        static GameObject Ground(Transform parent, string name, float x, float y, float width, float height)
+        {
+            var ground = Obj(name, parent, null, "Ground", x, y);
+            Box(ground, width, height);
+            return ground;
+        }
+
+        static void Entrance(Transform parent, string name, float x, float y, TypeDirection direction, bool isDefault = false)
+        {
+            Add<ScenePosition>(Obj("position_" + name, parent, x: x, y: y), p => { p.positionName = name; p.defaultDirection = direction; p.isDefault = isDefault; });
+        }
+
+        /// <summary>The first stage: ground, the player, the camera and the default entrance "left".</summary>
+        static void Forest1()
+        {
+            var stage = Build.Root<Stage>("Root");
+            stage.bgmClip = Assets.BgmForest;
+            stage.isRestartScene = true;
+            var root = stage.transform;
+            Ground(root, "ground", 0, -1.5f, 40, 1);
+            Entrance(root, "left", -8, 0, TypeDirection.Right, isDefault: true);
+            Player(root, -8, 0);
+            MainCamera(root, 0, 2);
+            Obj("enemy", root);
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using static Play.Build;
+
+namespace Play
+{
+    public static partial class Scenes
+    {
+        /// <summary>The player's body states; walk, jump and sit follow the bools its animation scripts set.</summary>
+        static AnimatorController PlayerStates()
+        {
+            var c = new AnimatorController("stand")
+                .State("stand", 1, loop: true).State("walk", 0.8f, loop: true).State("sit", 1, loop: true)
+                .State("jump_up_start", 0.3f, next: "fall_start").State("fall_start", 0.2f, next: "fall_loop").State("fall_loop", 0.5f, loop: true)
+                .State("labiane_attack1", 0.4f, next: "stand").State("labiane_jump_attack", 0.4f, next: "fall_loop")
+                .State("shoot", 0.2f, loop: true).State("shoot_release", 0.3f)
+                .State("damaged", 0.5f, next: "stand").State("dead", 1.5f);
+            foreach (var from in new[] { "stand", "walk", "sit" })
+                c.OnBool("jump", true, "jump_up_start", from);
+            foreach (var from in new[] { "jump_up_start", "fall_start", "fall_loop" })
+                c.OnBool("jump", false, "stand", from);
+            return c.OnBool("move", true, "walk", "stand").OnBool("move", false, "stand", "walk")
+                .OnBool("sit", true, "sit", "stand").OnBool("sit", true, "sit", "walk").OnBool("sit", false, "stand", "sit")
+                .OnTrigger("shoot", "shoot").OnTrigger("shoot_release", "shoot_release").OnTrigger("default", "stand")
+                .OnTrigger("damaged", "damaged").OnTrigger("dead", "dead");
+        }
+
+        static readonly AnimatorController HammerStates = new AnimatorController("idle")
+            .State("idle", 1, loop: true).State("marrylborn_stand", 0.4f, next: "idle").State("marrylborn_sky", 0.4f, next: "idle")
+            .OnTrigger("idle", "idle");
+
+        static readonly AnimatorController BowStates = new AnimatorController("idle")
+            .State("idle", 1, loop: true).State("setup", 0.2f, next: "aim").State("aim", 1, loop: true).State("shot", 0.2f, next: "idle")
+            .OnTrigger("setup", "setup").OnTrigger("shot", "shot").OnTrigger("idle", "idle");
+
+        static readonly AnimatorController ArrowStates = new AnimatorController("fly")
+            .State("fly", 1, loop: true).State("hit", 0.5f).OnTrigger("hit", "hit");
+
+        /// <summary>The hammer the player swings (a prefab: HammerAction makes its own copy).</summary>
+        static GameObject HammerPrefab()
+        {
+            var hammer = Obj("hammer", layer: "Default");
+            Add<SpriteRenderer>(hammer);
+            Add<Animator>(hammer).Use(HammerStates);
+            Box(hammer, 1.2f, 1.2f, trigger: true, offsetX: 0.7f);
+            Add<Weapon>(hammer, w => w.attackParameter = new AttackParameter { power = 1, useKnockBack = true, knockBackPower = 3, knockBackDirection = 45, hitAudioClip = Assets.SeHit, finishAudioClip = Assets.SeFinish });
+            return Host.Prefab(hammer);
+        }
+
+        /// <summary>The bow: its sprite names the anchor the arrow flies toward from "center".</summary>
+        static GameObject BowPrefab()
+        {
+            var bow = Obj("bow");
+            Add<SpriteRenderer>(bow, r => r.sprite = Assets.Blank("anchor_front"));
+            Add<Animator>(bow).Use(BowStates);
+            Obj("center", bow.transform, x: 0.3f, y: 0.2f);
+            Obj("anchor_front", bow.transform, x: 1.3f, y: 0.2f);
+            return Host.Prefab(bow);
+        }
+
+        static Arrow ArrowPrefab()
+        {
+            var arrow = Obj("arrow");
+            Add<Rigidbody2D>(arrow, b => b.gravityScale = 0.2f);
+            Box(arrow, 0.6f, 0.1f, trigger: true);
+            Add<Animator>(arrow).Use(ArrowStates);
+            Add<Weapon>(arrow, w => w.attackParameter = new AttackParameter { power = 1, hitAudioClip = Assets.SeHit, finishAudioClip = Assets.SeFinish });
+            return Host.Prefab(Add<Arrow>(arrow));
+        }
+
+        /// <summary>The player with its full set of components, a "body" trigger, feet with a GroundPoint, and a blocking box.</summary>
+        static GameObject Player(Transform parent, float x, float y)
+        {
+            var player = Obj("Player", parent, "Player", null, x, y);
+            Add<Rigidbody2D>(player, b => b.gravityScale = 1);
+            Add<Animator>(player).Use(PlayerStates());
+            Add<SpriteRenderer>(player);
+            Add<HammerAction>(player, h => { h.hammerObject = HammerPrefab(); h.swingAudioClip = Assets.SeSwing; h.arrayVoice = Assets.VoiceAttack; });
+            Add<ShootAction>(player, s => { s.bowObject = BowPrefab(); s.arrow = ArrowPrefab(); s.arrowSpeed = 12; s.audioClipInit = Assets.SeBowInit; s.audioClipRelease = Assets.SeBowRelease; });
+            Add<PlayerControler>(player, c => { c.moveSpeed = 3; c.jumpSpeedInit = 5; c.jumpSpeedSustain = 8; c.thresholdKeySit = 0.7f; });
+            Add<MoveAction>(player, m => m.skyRate = 0.8f);
+            Add<HammerRestriction>(player);
+            Add<DirectionHandler>(player);
+            Add<AttackTarget>(player);
+            Add<DamagedAction>(player, d => d.arrayDamageVoice = Assets.VoiceDamage);
+            Add<DeadAction>(player, d => d.deadVoice = Assets.VoiceDead);
+            Add<HP_Status>(player, h => h.maxHP = 10);
+            Add<Stamina_Status>(player, s => s.defaultStamina = 5);
+            Add<BindedAction>(player);
+            Add<KnockBackAction>(player);
+            Add<WeaponOwner>(player);
+            Add<MoveAnimation>(player);
+            Add<JumpAnimation>(player);
+            Add<SitAnimation>(player);
+            Add<PinchAnimation>(player);
+
+            var body = Obj("body", player.transform, layer: "PlayerBody");
+            Box(body, 0.6f, 1.4f, trigger: true);
+            body.AddComponent<WeaponTarget>();
+            var feet = Obj("ground_point", player.transform, layer: "GroundPoint", y: -0.7f);
+            Box(feet, 0.4f, 0.1f);
+            Add<GroundPoint>(feet, g => { g.arrayCheckPosition = new[] { new Vector2(-0.15f, 0), new Vector2(0, 0), new Vector2(0.15f, 0) }; g.lineSize = 0.2f; });
+            var inpassible = Obj("inpassible", player.transform);
+            inpassible.transform.localScale = new Vector3(60, 140, 1);
+            inpassible.AddComponent<MoveInpassible>();
+            return player;
+        }
+    }
+}
