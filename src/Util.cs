@@ -1,5 +1,5 @@
 using System.IO;
-using System.Threading.Tasks;
+using System.Threading;
 
 /// <summary>
 /// ファイル読み込みの補助
@@ -14,21 +14,33 @@ public static class Util
     /// </summary>
     public class ByteThread
     {
-        Task<byte[]> _task;
+        readonly Thread _thread;
+        byte[] _bytes;
+        System.Exception _error;
 
         public ByteThread(string inPath)
         {
-            _task = Task.Run(() => File.ReadAllBytes(inPath));
+            _thread = new Thread(() =>
+            {
+                try { _bytes = File.ReadAllBytes(inPath); }
+                catch (System.Exception e) { _error = e; }
+            });
+            _thread.Start();
         }
 
         public bool isDone
         {
-            get { return _task.IsCompleted; }
+            get { return !_thread.IsAlive; }
         }
 
         public byte[] outByte
         {
-            get { return _task.GetAwaiter().GetResult(); }
+            get
+            {
+                _thread.Join();
+                if (_error != null) throw _error;
+                return _bytes;
+            }
         }
     }
 

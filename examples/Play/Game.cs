@@ -45,7 +45,7 @@ namespace Play
         }
 
         /// <summary>Steps frames until the condition holds or the limit is reached; true when it held.</summary>
-        public static bool Until(Func<bool> condition, int maxFrames = 3000)
+        public static bool Until(Func<bool> condition, int maxFrames = 20000)
         {
             for (int i = 0; i < maxFrames; i++)
             {

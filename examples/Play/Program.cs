@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.StandIn;
 
 namespace Play
@@ -8,7 +10,8 @@ namespace Play
     /// <summary>
     /// dotnet run --project examples/Play -- [script]
     /// Reads commands from the script, or from standard input: hold KEY, release KEY, press KEY,
-    /// wait N (frames) or wait Ns (seconds), status, quit. '#' starts a comment.
+    /// wait N (frames) or wait Ns (seconds), status, click PATH, slide PATH VALUE, show PATH, quit.
+    /// PATH names an active object as GameObject.Find does, e.g. UI_Configuration/Next. '#' starts a comment.
     /// </summary>
     public static class Program
     {
@@ -45,16 +48,65 @@ namespace Play
             {
                 case "hold": Host.SetKey(Key(words[1]), true); break;
                 case "release": Host.SetKey(Key(words[1]), false); break;
-                case "press": Game.Press(Key(words[1])); break;
+                case "press":
+                    Host.SetKey(Key(words[1]), true);
+                    Frames(1);
+                    Host.SetKey(Key(words[1]), false);
+                    break;
                 case "wait":
                     var w = words[1];
-                    Game.Frames(w.EndsWith("s") ? Game.FramesOf(float.Parse(w.TrimEnd('s'), System.Globalization.CultureInfo.InvariantCulture)) : int.Parse(w));
+                    Frames(w.EndsWith("s") ? Game.FramesOf(float.Parse(w.TrimEnd('s'), System.Globalization.CultureInfo.InvariantCulture)) : int.Parse(w));
                     break;
                 case "status": Console.WriteLine(Game.Status()); break;
+                case "click": Click(words[1]); break;
+                case "slide": Slide(words[1], float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "show": Console.WriteLine(Show(words[1])); break;
                 case "quit": Quit(); return false;
                 default: throw new ArgumentException("unknown command");
             }
             return true;
+        }
+
+        /// <summary>Frames paced at about a millisecond each, so the game's file reads on worker threads end within a frame or two, as in a running player.</summary>
+        static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Host.Step();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        static T Find<T>(string path) where T : Component
+        {
+            var go = GameObject.Find(path);
+            return (go != null ? go.GetComponent<T>() : null) ?? throw new ArgumentException(path + ": no active " + typeof(T).Name);
+        }
+
+        /// <summary>Clicks the button at the path, as a pointer would: nothing happens while it is not interactable.</summary>
+        public static void Click(string path)
+        {
+            var button = Find<Button>(path);
+            if (button.enabled && button.interactable) button.onClick.Invoke();
+        }
+
+        /// <summary>Moves the slider at the path to the value; the game reads it in its next frame.</summary>
+        public static void Slide(string path, float value) { Find<Slider>(path).value = value; }
+
+        /// <summary>One line: each button (with its text, "off" when not interactable), slider and text under the path, and the listener volume.</summary>
+        static string Show(string path)
+        {
+            var go = GameObject.Find(path);
+            if (go == null) return path + ": not shown";
+            var parts = go.GetComponentsInChildren<Transform>().Select(t =>
+            {
+                var text = t.GetComponent<Text>();
+                var selectable = t.GetComponent<Selectable>();
+                if (selectable == null) return text != null && (t.parent == null || t.parent.GetComponent<Selectable>() == null) ? t.name + " " + text.text : null;
+                var label = selectable is Slider slider ? slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) : t.GetComponentInChildren<Text>()?.text;
+                return t.name + (string.IsNullOrEmpty(label) ? "" : " " + label) + (selectable.interactable ? "" : " (off)");
+            });
+            return path + ": " + string.Join(" | ", parts.Where(p => p != null)) + " | volume " + AudioListener.volume.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }

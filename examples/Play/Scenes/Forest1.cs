@@ -41,6 +41,18 @@ namespace Play
             Player(root, -8, 0);
             MainCamera(root, 0, 2);
             Obj("enemy", root);
+            Forest1Combat(root);
+            Forest1Enemies(root);
+            Forest1Gimmicks(root);
         }
+
+        /// <summary>What the combat jobs need in Forest1 (Scenes/Combat.cs).</summary>
+        static partial void Forest1Combat(Transform root);
+
+        /// <summary>The behaviour-tree enemies of Forest1 (Scenes/Enemies.cs).</summary>
+        static partial void Forest1Enemies(Transform root);
+
+        /// <summary>Doors, areas, cameras, the stage select book and the small insect (Scenes/Gimmicks.cs).</summary>
+        static partial void Forest1Gimmicks(Transform root);
     }
 }
