@@ -26,8 +26,8 @@ public class SaveData : ISerializationCallbackReceiver
     };
 
     /// <summary>
-    /// Defaults are stored by reference, so editing an entry's elements in place also changes
-    /// arrayDefaultKeyCode.
+    /// Each entry holds a copy of its default row, so editing its elements in place leaves
+    /// arrayDefaultKeyCode as it is.
     /// </summary>
     public Dictionary<string, KeyCode[]> _dictionaryKeyCode;
 
@@ -118,14 +118,14 @@ public class SaveData : ISerializationCallbackReceiver
 
     void _InitializeButton() {
         _dictionaryKeyCode = new Dictionary<string, KeyCode[]>();
-        _dictionaryKeyCode.Add(InputValue.Attack.ToString(), arrayDefaultKeyCode[(int)InputValue.Attack]);
-        _dictionaryKeyCode.Add(InputValue.Jump.ToString(), arrayDefaultKeyCode[(int)InputValue.Jump]);
-        _dictionaryKeyCode.Add(InputValue.Shoot.ToString(), arrayDefaultKeyCode[(int)InputValue.Shoot]);
-        _dictionaryKeyCode.Add(InputValue.Pause.ToString(), arrayDefaultKeyCode[(int)InputValue.Pause]);
+        _dictionaryKeyCode.Add(InputValue.Attack.ToString(), (KeyCode[])arrayDefaultKeyCode[(int)InputValue.Attack].Clone());
+        _dictionaryKeyCode.Add(InputValue.Jump.ToString(), (KeyCode[])arrayDefaultKeyCode[(int)InputValue.Jump].Clone());
+        _dictionaryKeyCode.Add(InputValue.Shoot.ToString(), (KeyCode[])arrayDefaultKeyCode[(int)InputValue.Shoot].Clone());
+        _dictionaryKeyCode.Add(InputValue.Pause.ToString(), (KeyCode[])arrayDefaultKeyCode[(int)InputValue.Pause].Clone());
     }
     public void SetDefaultKeycode(InputValue inputValue) {
         // 既存の値を消す
-        _dictionaryKeyCode[inputValue.ToString()] = arrayDefaultKeyCode[(int)inputValue];
+        _dictionaryKeyCode[inputValue.ToString()] = (KeyCode[])arrayDefaultKeyCode[(int)inputValue].Clone();
     }
 
     // ロードしたときに走る疑惑
