@@ -56,14 +56,14 @@ public class HammerAction : MonoBehaviour {
 
 	void Update () {
 		if (_callAnimation == true) {
-			// Standing and airborne swings use different body animations.
+			// Standing and airborne swings use different body and hammer animations.
 			if(groundChecker.isFoothold == true)
             {
                 hammerAnimator.Play("marrylborn_stand");
                 animator.Play("labiane_attack1");
             }else
             {
-                hammerAnimator.Play("marrylborn_stand");
+                hammerAnimator.Play("marrylborn_sky");
                 animator.Play("labiane_jump_attack");
             }
             // The swing sound stops once isAttacking is false, so a cancelled swing also cuts its

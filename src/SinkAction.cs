@@ -52,6 +52,8 @@ public class SinkAction : MonoBehaviour, IPausable
 
 	public void StartSink()
 	{
+		// The area calls this every step: a dead character stays dead rather than being killed again.
+		if (this._state == State.Dead){ return; }
 		this.isSinking = true;
 		this._state = State.Sink;
 	}

@@ -15,12 +15,13 @@ namespace Play
     {
         public const string FirstScene = "Init";
 
-        /// <summary>Starts the game from its first scene in a fresh world; data goes under the working folder.</summary>
-        public static void Start(Action<string, bool> onSceneChanged = null)
+        /// <summary>Starts the game from its first scene (or straight from a stage, as the editor plays one) in a fresh world; data goes under the working folder.</summary>
+        public static void Start(Action<string, bool> onSceneChanged = null, string firstScene = FirstScene)
         {
             Host.Reset();
             if (onSceneChanged != null) Host.SceneChanged += onSceneChanged;
             Host.DataPath = Path.Combine(Directory.GetCurrentDirectory(), "Play_Data");
+            Scenes.AddTestStages();
             foreach (var scene in Scenes.All)
             {
                 Host.RegisterScene(scene.Key, scene.Value);
@@ -29,7 +30,7 @@ namespace Play
                 File.WriteAllText(path, "Assets/Scenes/" + scene.Key + ".unity\n", Encoding.UTF8);
             }
             Host.RunInitializeOnLoadMethods(typeof(Boot).Assembly);
-            Host.LoadFirstScene(FirstScene);
+            Host.LoadFirstScene(firstScene);
         }
 
         public static void Frames(int count) { Host.Run(count); }
@@ -57,7 +58,7 @@ namespace Play
 
         public static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
 
-        /// <summary>One line: frame, scenes, the player's state and each enemy's HP.</summary>
+        /// <summary>One line: frame, scenes, the player's state, each enemy's HP and the clips playing (name and volume).</summary>
         public static string Status()
         {
             var line = new StringBuilder();
@@ -81,6 +82,10 @@ namespace Play
             var enemies = GameObject.FindGameObjectsWithTag("Enemy");
             if (enemies.Length > 0)
                 line.Append(" | enemies ").Append(string.Join(", ", enemies.Select(e => e.name + " hp " + (e.GetComponent<HP_Status>()?.hp.ToString() ?? "-"))));
+            var sound = Finder.GetManager<SoundManager>();
+            if (sound != null)
+                line.Append(" | playing ").Append(string.Join(", ", sound.arrayArrayAudioSource.SelectMany(pool => pool)
+                    .Where(h => h.isUsing && h.source.isPlaying).Select(h => h.source.clip.name + " " + h.source.volume.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture))));
             return line.ToString();
         }
     }

@@ -8,7 +8,8 @@ using UnityEngine.StandIn;
 namespace Play
 {
     /// <summary>
-    /// dotnet run --project examples/Play -- [script]
+    /// dotnet run --project examples/Play -- [--scene NAME] [script]
+    /// --scene starts straight in a stage, as the editor plays a stage scene (e.g. a test stage named after a TI_* class).
     /// Reads commands from the script, or from standard input: hold KEY, release KEY, press KEY,
     /// wait N (frames) or wait Ns (seconds), status, click PATH, slide PATH VALUE, show PATH, quit.
     /// PATH names an active object as GameObject.Find does, e.g. UI_Configuration/Next. '#' starts a comment.
@@ -17,8 +18,10 @@ namespace Play
     {
         public static int Main(string[] args)
         {
+            var scene = args.Length > 1 && args[0] == "--scene" ? args[1] : Game.FirstScene;
+            if (scene != Game.FirstScene) args = args.Skip(2).ToArray();
             var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
-            Game.Start((name, loaded) => Console.WriteLine((loaded ? "scene loaded: " : "scene unloaded: ") + name));
+            Game.Start((name, loaded) => Console.WriteLine((loaded ? "scene loaded: " : "scene unloaded: ") + name), scene);
             string line;
             int number = 0;
             while ((line = input.ReadLine()) != null)
@@ -67,14 +70,26 @@ namespace Play
             return true;
         }
 
-        /// <summary>Frames paced at about a millisecond each, so the game's file reads on worker threads end within a frame or two, as in a running player.</summary>
+        static int _verdicts;
+        static string _gui = "";
+
+        /// <summary>
+        /// Frames paced at about a millisecond each, so the game's file reads on worker threads end within a frame or two, as in a running player.
+        /// Prints each IntegrationTest verdict as it is given, then the last frame's GUILayout text when it changed.
+        /// </summary>
         static void Frames(int count)
         {
             for (int i = 0; i < count; i++)
             {
                 Host.Step();
                 System.Threading.Thread.Sleep(1);
+                foreach (var verdict in Host.Verdicts.Skip(_verdicts))
+                    Console.WriteLine("verdict " + verdict.Key.name + ": " + verdict.Value);
+                _verdicts = Host.Verdicts.Count;
             }
+            var gui = string.Join(" | ", Host.GuiText);
+            if (gui != _gui) Console.WriteLine("gui: " + gui);
+            _gui = gui;
         }
 
         static T Find<T>(string path) where T : Component

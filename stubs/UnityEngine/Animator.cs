@@ -8,7 +8,8 @@ namespace UnityEngine
     /// <summary>
     /// One layer. Each frame (EngineUpdate, only while enabled and active) the time in the current state
     /// grows by deltaTime × speed; events whose normalised time is reached are sent; a one-shot state with
-    /// a next state moves there at its end; then the first trigger/bool move that applies is taken.
+    /// a next state moves there at its end; then the first trigger/bool move that applies is taken; then the
+    /// enabled flags the controller animates are written.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -22,6 +23,7 @@ namespace UnityEngine
         [NonSerialized] internal string state = "";
         [NonSerialized] double time;                   // seconds in the state, already scaled by speed
         [NonSerialized] int entries;                   // counts state entries: a step sees the state change under it
+        [NonSerialized] Dictionary<Behaviour, bool> defaults;   // enabled flags the controller animates, as they were at the first write
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -90,6 +92,21 @@ namespace UnityEngine
             if (!IsAlive) return;
             if (entry == entries && !def.loop && def.next != null && after >= 1) Enter(def.next);
             Move();
+            WriteEnabled();
+        }
+
+        /// <summary>Writes the animated enabled flags: the current state's value, or the flag's default in states that do not animate it (Unity's "write defaults").</summary>
+        void WriteEnabled()
+        {
+            if (controller == null || controller.animated.Count == 0) return;
+            var values = Def.enabled;
+            foreach (var c in go.components.ToArray())
+            {
+                if (!(c is Behaviour b) || !controller.animated.Contains(c.GetType().Name)) continue;
+                defaults = defaults ?? new Dictionary<Behaviour, bool>();
+                if (!defaults.TryGetValue(b, out var d)) defaults[b] = d = b.enabled;
+                b.enabled = values.TryGetValue(c.GetType().Name, out var v) ? v : d;
+            }
         }
 
         /// <summary>Sends each event whose position (loop k + time) lies in (before, after], or at 0 when a pass starts at 0.</summary>
@@ -168,7 +185,7 @@ namespace UnityEngine.StandIn
 {
     /// <summary>
     /// The host's stand-in for an animator controller (not Unity API): per state its clip length, loop,
-    /// the state a one-shot clip moves to at its end, and its events; the default state; moves on a
+    /// the state a one-shot clip moves to at its end, its events and its curves on enabled flags; the default state; moves on a
     /// trigger or a bool. A state with no entry lasts 1 s and stays.
     /// </summary>
     public sealed class AnimatorController : Object
@@ -180,6 +197,7 @@ namespace UnityEngine.StandIn
             internal bool loop;
             internal string next;
             internal readonly List<EventDef> events = new List<EventDef>();
+            internal readonly Dictionary<string, bool> enabled = new Dictionary<string, bool>();
         }
 
         internal sealed class EventDef
@@ -207,6 +225,7 @@ namespace UnityEngine.StandIn
 
         internal readonly Dictionary<string, StateDef> states = new Dictionary<string, StateDef>();
         internal readonly List<MoveDef> moves = new List<MoveDef>();
+        internal readonly HashSet<string> animated = new HashSet<string>();
         string defaultState, firstState;
 
         /// <summary>defaultState: entered at the animator's first update; null means the first state declared.</summary>
@@ -265,6 +284,17 @@ namespace UnityEngine.StandIn
             var events = Get(state).events;
             int at = events.FindIndex(x => x.time > time);
             events.Insert(at < 0 ? events.Count : at, new EventDef { time = time, function = function, text = text, obj = obj, number = number });
+            return this;
+        }
+
+        /// <summary>
+        /// A clip curve on the enabled flag of the animator object's components of a type (e.g. "BoxCollider2D"), held at
+        /// value through the state; in the controller's other states the flag goes back to its value before the first write.
+        /// </summary>
+        public AnimatorController Enabled(string state, string component, bool value = true)
+        {
+            Get(state).enabled[component] = value;
+            animated.Add(component);
             return this;
         }
 

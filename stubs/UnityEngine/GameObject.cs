@@ -134,15 +134,15 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>Finds an active object by name; "a/b" walks down from a root object named a.</summary>
+        /// <summary>Finds an active object by name; "a/b" walks down from any object named a, "/a/b" from a root object named a.</summary>
         public static GameObject Find(string name)
         {
             var parts = name.Trim('/').Split('/');
             foreach (var go in World.LiveObjects())
             {
                 if (!go.activeInHierarchy || go.name != parts[0]) continue;
+                if (name.StartsWith("/") && go.transform.parent != null) continue;
                 if (parts.Length == 1) return go;
-                if (go.transform.parent != null) continue;
                 var t = go.transform.Find(string.Join("/", parts.Skip(1)));
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }

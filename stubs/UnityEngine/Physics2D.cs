@@ -98,7 +98,9 @@ namespace UnityEngine
     ///    along the axis of least penetration, and the body loses the velocity component pointing into them.
     ///    Dynamic against dynamic: each body moves half the penetration and each loses the velocity toward the other.
     /// 3. Contacts (boxes overlapping or closer than ContactTolerance) are compared with the last step's:
-    ///    solid pairs need a dynamic body, trigger pairs (at least one trigger) need any body; colliders of one body never pair.
+    ///    every pair, solid or trigger, needs a dynamic body (a kinematic body meets neither static colliders nor other
+    ///    kinematic bodies, as in Unity 2D: so the camera-following EnemyManager area never enters a door); colliders of one
+    ///    body never pair.
     ///    Exits first, then enters, then OnTriggerStay2D for every trigger pair still overlapping (entering ones included).
     /// Layers: all collide (Unity's default) except GroundPoint, see Interact. Queries (Linecast, OverlapBoxNonAlloc,
     /// OverlapPoint, IsTouching) use only their own masks.
@@ -261,7 +263,7 @@ namespace UnityEngine
                     Rigidbody2D ra = owner[a], rb = owner[b];
                     if ((object)ra == rb) continue;   // same body, or static against static
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger && !(ra != null && ra.IsDynamic) && !(rb != null && rb.IsDynamic)) continue;
+                    if (!(ra != null && ra.IsDynamic) && !(rb != null && rb.IsDynamic)) continue;
                     if (!Interact(a, b) || !Touching(boxes[i], boxes[j])) continue;
                     if (a.instanceId > b.instanceId) { var x = a; a = b; b = x; var y = ra; ra = rb; rb = y; }
                     now[(a.instanceId, b.instanceId, trigger)] = new Contact { a = a, b = b, rbA = ra, rbB = rb, trigger = trigger };

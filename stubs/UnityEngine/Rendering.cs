@@ -94,8 +94,14 @@ namespace UnityEngine
         [NonSerialized] float time;
         [NonSerialized] bool playing, paused, begun;
 
-        public bool isPlaying { get { return playing && !paused; } }
+        /// <summary>With playOnAwake, playing as soon as its object is active (a spawned effect is playing before its first step).</summary>
+        public bool isPlaying { get { Begin(); return playing && !paused; } }
         public bool isPaused { get { return paused; } }
+
+        void Begin()
+        {
+            if (!begun && gameObject.activeInHierarchy) { begun = true; if (playOnAwake) Play(); }
+        }
 
         public void Play()
         {
@@ -110,7 +116,7 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            if (!begun) { begun = true; if (playOnAwake) Play(); }
+            Begin();
             if (!playing || paused) return;
             time += Time.deltaTime;
             if (time >= duration) playing = false;

@@ -1,5 +1,9 @@
+using System;
+using System.Linq;
 using ARPG.BehaviourTree;
+using Conditional.Status;
 using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -8,6 +12,8 @@ namespace Tests
 {
     public class BehaviourTreeTests
     {
+        public BehaviourTreeTests() { Host.Reset(); }
+
         static T At<T>(T node, float x) where T : Node
         {
             node.dataGUI.rect = new Rect(x, 0, 200, 100);
@@ -17,6 +23,53 @@ namespace Tests
         static Conditional_SimpleReturn Returns(TypeStatus status, float x)
         {
             return At(new Conditional_SimpleReturn { data = { typeStatus = status } }, x);
+        }
+
+        static Conditional_SimpleReturn Returns(char status)
+        {
+            return Returns(status == 'S' ? TypeStatus.Success : status == 'F' ? TypeStatus.Failure : TypeStatus.Running, 0);
+        }
+
+        /// <summary>Adds the children in run order: composites sort them by their editor x.</summary>
+        static T Of<T>(T parent, params Node[] children) where T : Node
+        {
+            for (int i = 0; i < children.Length; i++) parent.AddNode(At(children[i], i));
+            return parent;
+        }
+
+        static BT_Param P(string label, TypeBase type, string value, UnityEngine.Object obj = null)
+        {
+            return new BT_Param { label = label, typeBase = type, value = value, obj = obj };
+        }
+
+        static ActSetParameter Set(string label, TypeBase type, string value, ActSetParameter.SetType how)
+        {
+            return new ActSetParameter { data = { label = label, type = type, path = value, setType = how } };
+        }
+
+        /// <summary>The tree rebuilt from its flat form and started with a BehaviourPlayer holding the parameters, as BehaviourPlayer does.</summary>
+        static BehaviourTree Started(Node top, params BT_Param[] parameters)
+        {
+            var player = new GameObject("enemy").AddComponent<BehaviourPlayer>();
+            player.bt_paramArrays = new[] { new BT_ParamArray { paramArray = parameters } };
+            var built = new BehaviourTree();
+            built.nodeRoot.AddNode(top);
+            var tree = RoundTrip(built);
+            tree.SetMaster(player);
+            tree.Start();
+            return tree;
+        }
+
+        /// <summary>The root's result of each tick, as letters: S, F, R.</summary>
+        static string Ticks(BehaviourTree tree, int count)
+        {
+            var results = "";
+            for (int i = 0; i < count; i++)
+            {
+                tree.Update();
+                results += tree.nodeRoot.typeStatusResult.ToString()[0];
+            }
+            return results;
         }
 
         /// <summary>Flattens a tree through its serialization callbacks and builds a new one from the lists.</summary>
@@ -56,6 +109,78 @@ namespace Tests
             Assert.Equal(TypeStatus.Running, copy.nodeRoot.typeStatusResult);
             Assert.Equal(TypeStatus.Failure, copiedSelector.children[0].typeStatusResult);
             Assert.Equal(TypeStatus.Running, copiedSequence.typeStatusResult);
+        }
+
+        [Theory]
+        [InlineData("Sequence", "SS", "S")]
+        [InlineData("Sequence", "SFS", "F")]
+        [InlineData("Sequence", "SRF", "R")]
+        [InlineData("Selector", "FS", "S")]
+        [InlineData("Selector", "FF", "F")]
+        [InlineData("Selector", "FRS", "R")]
+        [InlineData("Selector_From1", "FSR", "S")]
+        [InlineData("AllSuccess", "SR", "S")]
+        [InlineData("AllSuccess", "SF", "R")]
+        [InlineData("OneFailure", "SF", "S")]
+        public void CompositesCombineTheirChildrensResults(string composite, string children, string expected)
+        {
+            Node node = composite == "Sequence" ? new Sequence() : composite == "Selector" ? new Selector() : composite == "Selector_From1" ? new Selector_From1()
+                : new MultiExection { data = { multiType = Enum.Parse<MultiExection.MultiType>(composite), resultStatus = TypeStatus.Success } };
+            Assert.Equal(expected, Ticks(Started(Of(node, children.Select(c => (Node)Returns(c)).ToArray())), 1));
+        }
+
+        [Theory]
+        [InlineData("Repeater", 'S', "RRS")]
+        [InlineData("Limit", 'S', "SSFF")]
+        [InlineData("Invert", 'R', "S")]
+        public void DecoratorsTurnTheirChildsResultsOverTicks(string decorator, char child, string expected)
+        {
+            Node node = decorator == "Repeater" ? new Decorator_Repeater { data = { count = 3 } }
+                : decorator == "Limit" ? new Decorator_Limit { data = { count = 3, typeLimitExection = Decorator_Limit.TypeLimitExection.Failure } }
+                : new Decorator_ReturnValue { data = { typeReturn = Decorator_ReturnValue.TypeReturn.Invert } };
+            Assert.Equal(expected, Ticks(Started(Of(node, Returns(child))), expected.Length));
+        }
+
+        [Fact]
+        public void RunningBranchIsResumedAcrossTicksUntilAHigherOneTakesOver()
+        {
+            var tree = Started(Of(new Selector_From1(),
+                    new Conditional_Status { data = { label = "stop", checkType = CheckType.IsBoolLabel } },
+                    Of(new Sequence(), Set("count", TypeBase.Integer, "1", ActSetParameter.SetType.Add), Returns('R'))),
+                P("count", TypeBase.Integer, "0"), P("stop", TypeBase.Bool, "false"));
+            var parameters = tree.paramsControler;
+
+            Assert.Equal("RR", Ticks(tree, 2));
+            Assert.Equal(1, parameters.GetObject<int>("count"));
+            parameters.UpdateBool("stop", "true");
+            Assert.Equal("S", Ticks(tree, 1));
+            parameters.UpdateBool("stop", "false");
+            Assert.Equal("R", Ticks(tree, 1));
+            Assert.Equal(2, parameters.GetObject<int>("count"));
+        }
+
+        [Fact]
+        public void ParametersSetByActSetParameterAreReadBackAndUnknownLabelsFallBackToTheStage()
+        {
+            var target = new GameObject("target");
+            var tree = Started(Of(new Sequence(),
+                    Set("hp", TypeBase.Integer, "3", ActSetParameter.SetType.Add),
+                    new ActSetParameter { data = { label = "aim", type = TypeBase.Object, setLabel = "target" } },
+                    Set("base", TypeBase.Float, "4", ActSetParameter.SetType.Set),
+                    new ActUpdateValue { data = { targetLabel = "ref", typeBase = TypeBase.Float } }),
+                P("hp", TypeBase.Integer, "2"), P("target", TypeBase.Object, null, target), P("base", TypeBase.Float, "1"), P("ref", TypeBase.Reference, "base"));
+            var stage = new GameObject("Root") { tag = "Root" }.AddComponent<Stage>();
+            stage.stageParamArrays = new[] { new BT_ParamArray { paramArray = new[] { P("onStage", TypeBase.Float, "7") } } };
+            var parameters = tree.paramsControler;
+
+            Assert.Equal(1, parameters.GetObject<float>("ref"));
+            Assert.Equal("S", Ticks(tree, 1));
+            Assert.Equal(5, parameters.GetObject<int>("hp"));
+            Assert.Same(target, parameters.GetGameObject("aim"));
+            Assert.Equal(4, parameters.GetObject<float>("ref"));
+            Assert.Equal(7, parameters.GetObject<float>("onStage"));
+            Assert.Null(parameters.GetObject<Transform>("missing"));
+            Assert.Equal(0, parameters.GetObject<int>("missing"));
         }
     }
 }

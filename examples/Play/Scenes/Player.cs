@@ -14,19 +14,23 @@ namespace Play
                 .State("jump_up_start", 0.3f, next: "fall_start").State("fall_start", 0.2f, next: "fall_loop").State("fall_loop", 0.5f, loop: true)
                 .State("labiane_attack1", 0.4f, next: "stand").State("labiane_jump_attack", 0.4f, next: "fall_loop")
                 .State("shoot", 0.2f, loop: true).State("shoot_release", 0.3f)
-                .State("damaged", 0.5f, next: "stand").State("dead", 1.5f);
+                .State("damaged", 0.5f, loop: true).State("dead", 1.5f);
             foreach (var from in new[] { "stand", "walk", "sit" })
                 c.OnBool("jump", true, "jump_up_start", from);
             foreach (var from in new[] { "jump_up_start", "fall_start", "fall_loop" })
                 c.OnBool("jump", false, "stand", from);
+            foreach (var from in new[] { "stand", "walk", "sit", "jump_up_start", "fall_start", "fall_loop", "labiane_attack1", "labiane_jump_attack", "shoot", "shoot_release" })
+                c.OnBool("damaged", true, "damaged", from);
             return c.OnBool("move", true, "walk", "stand").OnBool("move", false, "stand", "walk")
                 .OnBool("sit", true, "sit", "stand").OnBool("sit", true, "sit", "walk").OnBool("sit", false, "stand", "sit")
                 .OnTrigger("shoot", "shoot").OnTrigger("shoot_release", "shoot_release").OnTrigger("default", "stand")
-                .OnTrigger("damaged", "damaged").OnTrigger("dead", "dead");
+                .OnBool("damaged", false, "stand", "damaged").OnTrigger("dead", "dead");
         }
 
+        /// <summary>The hammer hits only while it swings: its collider is enabled by the swing clips.</summary>
         static readonly AnimatorController HammerStates = new AnimatorController("idle")
             .State("idle", 1, loop: true).State("marrylborn_stand", 0.4f, next: "idle").State("marrylborn_sky", 0.4f, next: "idle")
+            .Enabled("marrylborn_stand", "BoxCollider2D").Enabled("marrylborn_sky", "BoxCollider2D")
             .OnTrigger("idle", "idle");
 
         static readonly AnimatorController BowStates = new AnimatorController("idle")
@@ -42,7 +46,7 @@ namespace Play
             var hammer = Obj("hammer", layer: "Default");
             Add<SpriteRenderer>(hammer);
             Add<Animator>(hammer).Use(HammerStates);
-            Box(hammer, 1.2f, 1.2f, trigger: true, offsetX: 0.7f);
+            Box(hammer, 1.2f, 1.2f, trigger: true, offsetX: 0.7f).enabled = false;
             Add<Weapon>(hammer, w => w.attackParameter = new AttackParameter { power = 1, useKnockBack = true, knockBackPower = 3, knockBackDirection = 45, hitAudioClip = Assets.SeHit, finishAudioClip = Assets.SeFinish });
             return Host.Prefab(hammer);
         }
@@ -82,7 +86,8 @@ namespace Play
             Add<HammerRestriction>(player);
             Add<DirectionHandler>(player);
             Add<AttackTarget>(player);
-            Add<DamagedAction>(player, d => d.arrayDamageVoice = Assets.VoiceDamage);
+            Add<DamagedAction>(player, d => { d.actionTime = 0.5f; d.arrayDamageVoice = Assets.VoiceDamage; });
+            Add<DamagedAnimation>(player);
             Add<DeadAction>(player, d => d.deadVoice = Assets.VoiceDead);
             Add<HP_Status>(player, h => h.maxHP = 10);
             Add<Stamina_Status>(player, s => s.defaultStamina = 5);

@@ -23,7 +23,7 @@ namespace Play
             Manager<SequenceManager>(t);
             Manager<TransitionManager>(t);
             Manager<UIManager>(t);
-            Manager<PlayerManager>(t, m => { m.HP_Y_StartRate = 0.5f; m.HP_R_StartRate = 0.25f; });
+            Manager<PlayerManager>(t, m => { m.HP_Y_StartRate = 50; m.HP_R_StartRate = 25; });
             Manager<DataManager>(t, m =>
             {
                 m.flagData = ScriptableObject.CreateInstance<FlagData>();

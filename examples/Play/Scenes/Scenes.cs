@@ -16,6 +16,7 @@ namespace Play
             { "UI_Configuration", UI_Configuration },
             { "Title", Title },
             { "Forest1", Forest1 },
+            { "Forest2", Forest2 },
         };
     }
 }

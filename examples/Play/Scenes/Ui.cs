@@ -58,7 +58,7 @@ namespace Play
                     if (to != s) states.State("HP_" + s + "to" + to, 0.5f, next: "HP_" + to);
             }
             Animated(hp, states);
-            Add<ARPG_UI.UI_HP>(hp, h => { h.HP_Y_StartRate = 0.5f; h.HP_R_StartRate = 0.25f; });
+            Add<ARPG_UI.UI_HP>(hp, h => { h.HP_Y_StartRate = 50; h.HP_R_StartRate = 25; });
 
             var stamina = Obj("Stamina", canvas.transform);
             Add<ARPG_UI.UI_Stamina>(stamina, s =>

@@ -36,7 +36,7 @@ namespace ARPG.BehaviourTree
 
         int _count;
 
-        protected override void OnSetReady()
+        protected override void OnStart()
         {
             _count = data.count;
         }
