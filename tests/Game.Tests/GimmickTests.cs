@@ -1,4 +1,3 @@
-using System.Linq;
 using Play;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -103,10 +102,10 @@ namespace Tests
 
             PlaceAt(20);
             Game.Frames(1);
-            Assert.Equal(new Vector2(20, 3), Camera, new Vec(0.05f));
+            Assert.True(Vector2.Distance(new Vector2(20, 3), Camera) < 0.05f);
             Assert.Equal(5, At("Root/background").x, 1);
             Assert.Equal(Camera, At("Root/mask"));
-            Assert.Equal((Vector2)Player.transform.position + Vector2.up, At("Root/light"), new Vec(0.05f));
+            Assert.Equal((Vector2)Player.transform.position + Vector2.up, At("Root/light"));
         }
 
         [Fact]
@@ -149,15 +148,6 @@ namespace Tests
             Assert.True(Game.Until(() => Vector2.Distance(insect.position, body.position) <= 2, 150));
             for (int i = 0; i < 150; i++, Game.Frames(1))
                 Assert.True(Vector2.Distance(insect.position, body.position) <= 2.01f);
-        }
-
-        /// <summary>Vector2 within a distance.</summary>
-        sealed class Vec : System.Collections.Generic.IEqualityComparer<Vector2>
-        {
-            readonly float _d;
-            public Vec(float d) { _d = d; }
-            public bool Equals(Vector2 a, Vector2 b) { return Vector2.Distance(a, b) <= _d; }
-            public int GetHashCode(Vector2 v) { return 0; }
         }
     }
 }

@@ -47,7 +47,7 @@ namespace Tests
 
             // Setup waits for every GroundChecker to land before the stage starts.
             Assert.True(Player.GetComponent<GroundChecker>().isGround);
-            Hold(KeyCode.RightArrow, 30);
+            Hold(KeyCode.RightArrow, 20);
             Assert.False(Sequence.isStateGame);
             Assert.Equal(-8, Player.transform.position.x, 2);
         }

@@ -39,7 +39,9 @@ namespace Play
             Ground(root, "ground", 0, -1.5f, 40, 1);
             Entrance(root, "left", -8, 0, TypeDirection.Right, isDefault: true);
             Player(root, -8, 0);
-            MainCamera(root, 0, 2);
+            // The camera eases toward its point; scene setup resets it there.
+            var point = Obj("camera_point", root, x: 0, y: 2);
+            Add<InterpolationCamera>(MainCamera(root, 0, 2), c => c.targetObject = point);
             Obj("enemy", root);
             Forest1Combat(root);
             Forest1Enemies(root);

@@ -32,7 +32,6 @@ namespace Play
             Entrance(root, "left", -16, 0, TypeDirection.Right, isDefault: true);
             var player = Player(root, -16, 0);
             Add<SinkAction>(player, s => { s.deadDepth = 1; s.deadVoice = Assets.VoiceSink; });
-            Obj("enemy", root);
 
             var rail = Add<TrackRail>(Obj("rail", root));
             Obj("point", rail.transform, x: -10, y: 2);

@@ -45,7 +45,7 @@ namespace Play
             Add<EnemyManager>(enemy, m => m.myCollider = area);
             Manager<DamageManager>(t);
 
-            Add<RootSequence>(Obj("RootSequence"), s => s.KeyFreeTime = 1.0f);
+            Add<RootSequence>(Obj("RootSequence"), s => s.KeyFreeTime = 0.5f);
         }
 
         static T Manager<T>(Transform parent, System.Action<T> set = null) where T : ManagerBase
