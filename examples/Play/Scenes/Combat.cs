@@ -46,9 +46,7 @@ namespace Play
             var body = Obj("body", enemy.transform, layer: "EnemyBody");
             Box(body, 1, 1.4f, trigger: true);
             body.AddComponent<WeaponTarget>();
-            var feet = Obj("ground_point", enemy.transform, layer: "GroundPoint", y: -0.7f);
-            Box(feet, 0.4f, 0.1f);
-            Add<GroundPoint>(feet, g => { g.arrayCheckPosition = new[] { Vector2.zero }; g.lineSize = 0.2f; });
+            Feet(enemy, -0.7f, Vector2.zero);
             var weapon = Obj("weapon", enemy.transform);
             Box(weapon, 1.2f, 1, trigger: true);
             Add<Weapon>(weapon, w =>

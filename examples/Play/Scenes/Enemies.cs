@@ -132,9 +132,7 @@ namespace Play
             Add<AnimationInstantiateWeapon>(walker);
             walker.transform.Find("body").gameObject.AddComponent<WeaponTarget>();
 
-            var feet = Obj("ground_point", walker.transform, layer: "GroundPoint", y: -0.6f);
-            Box(feet, 0.4f, 0.1f);
-            Add<GroundPoint>(feet, g => { g.arrayCheckPosition = new[] { Vector2.zero }; g.lineSize = 0.2f; });
+            Feet(walker, -0.6f, Vector2.zero);
             Add<Weapon>(Obj("claw", walker.transform, x: 0.6f), w => w.attackParameter = new AttackParameter { power = 1, hitAudioClip = Assets.SeHit, finishAudioClip = Assets.SeFinish });
             Add<WeaponEffectPosition>(Obj("slash", walker.transform, x: 0.7f), p => p.effect = Host.Prefab(slash));
         }

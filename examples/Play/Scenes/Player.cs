@@ -72,6 +72,14 @@ namespace Play
             return Host.Prefab(Add<Arrow>(arrow));
         }
 
+        /// <summary>A character's feet: a solid box on layer GroundPoint with a GroundPoint casting down from the given points.</summary>
+        static void Feet(GameObject character, float y, params Vector2[] points)
+        {
+            var feet = Obj("ground_point", character.transform, layer: "GroundPoint", y: y);
+            Box(feet, 0.4f, 0.1f);
+            Add<GroundPoint>(feet, g => { g.arrayCheckPosition = points; g.lineSize = 0.2f; });
+        }
+
         /// <summary>The player with its full set of components, a "body" trigger, feet with a GroundPoint, and a blocking box.</summary>
         static GameObject Player(Transform parent, float x, float y)
         {
@@ -102,9 +110,7 @@ namespace Play
             var body = Obj("body", player.transform, layer: "PlayerBody");
             Box(body, 0.6f, 1.4f, trigger: true);
             body.AddComponent<WeaponTarget>();
-            var feet = Obj("ground_point", player.transform, layer: "GroundPoint", y: -0.7f);
-            Box(feet, 0.4f, 0.1f);
-            Add<GroundPoint>(feet, g => { g.arrayCheckPosition = new[] { new Vector2(-0.15f, 0), new Vector2(0, 0), new Vector2(0.15f, 0) }; g.lineSize = 0.2f; });
+            Feet(player, -0.7f, new Vector2(-0.15f, 0), new Vector2(0, 0), new Vector2(0.15f, 0));
             var inpassible = Obj("inpassible", player.transform);
             inpassible.transform.localScale = new Vector3(60, 140, 1);
             inpassible.AddComponent<MoveInpassible>();
