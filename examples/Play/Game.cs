@@ -21,7 +21,6 @@ namespace Play
             Host.Reset();
             if (onSceneChanged != null) Host.SceneChanged += onSceneChanged;
             Host.DataPath = Path.Combine(Directory.GetCurrentDirectory(), "Play_Data");
-            Scenes.AddTestStages();
             foreach (var scene in Scenes.All)
             {
                 Host.RegisterScene(scene.Key, scene.Value);

@@ -18,5 +18,10 @@ namespace Play
             { "Forest1", Forest1 },
             { "Forest2", Forest2 },
         };
+
+        static Scenes()
+        {
+            AddTestStages();
+        }
     }
 }

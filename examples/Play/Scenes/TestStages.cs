@@ -41,8 +41,8 @@ namespace Play
             { "TI_Slime", "slime" },
         };
 
-        /// <summary>Registers a test stage for each test class of the game that can be placed.</summary>
-        public static void AddTestStages()
+        /// <summary>Registers a test stage for each test class of the game that can be placed (once, with the scene table).</summary>
+        static void AddTestStages()
         {
             foreach (var type in typeof(Boot).Assembly.GetTypes())
                 if ((type.Name.StartsWith("TI_") || type.Name.StartsWith("Test_") || type.Name == "TestCode_FindPlayerArray")
