@@ -8,7 +8,7 @@ namespace UnityEngine
     /// <summary>
     /// One layer. Each frame (EngineUpdate, only while enabled and active) the time in the current state
     /// grows by deltaTime × speed; events whose normalised time is reached are sent; a one-shot state with
-    /// a next state moves there at its end; then the first trigger/bool move that applies is taken; then the
+    /// a next state moves there at its end; then the first move whose trigger, bool and float conditions all hold is taken; then the
     /// enabled flags the controller animates are written.
     /// </summary>
     public class Animator : Behaviour
@@ -142,20 +142,33 @@ namespace UnityEngine
                 Debug.LogError("AnimationEvent '" + e.function + "' on animation '" + state + "' of '" + name + "' has no receiver! Are you missing a component?");
         }
 
+        /// <summary>Takes the first move from the current state (or any state) whose conditions all hold; consumes its triggers.</summary>
         void Move()
         {
             if (controller == null) return;
             foreach (var m in controller.moves)
             {
                 if (m.from != null && m.from != state) continue;
-                if (m.trigger)
-                {
-                    if (!(parameters.TryGetValue(m.parameter, out var v) && v == TriggerSet)) continue;
-                    parameters.Remove(m.parameter);
-                }
-                else if (m.to == state || GetBool(m.parameter) != m.value) continue;
+                bool trigger = m.conditions.Exists(c => c.mode == 't');
+                if (!trigger && m.to == state || !m.conditions.TrueForAll(Holds)) continue;
+                foreach (var c in m.conditions)
+                    if (c.mode == 't') parameters.Remove(c.parameter);
                 Enter(m.to);
                 return;
+            }
+        }
+
+        /// <summary>A trigger is set; a bool equals the value; a float (0 if never set) is less or greater than the threshold.</summary>
+        bool Holds(AnimatorController.ConditionDef c)
+        {
+            parameters.TryGetValue(c.parameter, out var v);
+            switch (c.mode)
+            {
+                case 't': return v == TriggerSet;
+                case 'b': return GetBool(c.parameter) == c.value;
+                default:
+                    float f = v is float x ? x : 0;
+                    return c.mode == '<' ? f < c.threshold : f > c.threshold;
             }
         }
     }
@@ -185,8 +198,8 @@ namespace UnityEngine.StandIn
 {
     /// <summary>
     /// The host's stand-in for an animator controller (not Unity API): per state its clip length, loop,
-    /// the state a one-shot clip moves to at its end, its events and its curves on enabled flags; the default state; moves on a
-    /// trigger or a bool. A state with no entry lasts 1 s and stays.
+    /// the state a one-shot clip moves to at its end, its events and its curves on enabled flags; the default state; moves on
+    /// triggers, bools and floats (all of a move's conditions must hold). A state with no entry lasts 1 s and stays.
     /// </summary>
     public sealed class AnimatorController : Object
     {
@@ -219,8 +232,17 @@ namespace UnityEngine.StandIn
 
         internal sealed class MoveDef
         {
-            internal string parameter, from, to;
-            internal bool trigger, value;
+            internal string from, to;
+            internal readonly List<ConditionDef> conditions = new List<ConditionDef>();
+        }
+
+        /// <summary>mode: 't' a trigger, 'b' a bool equal to value, a less or greater sign a float against threshold.</summary>
+        internal sealed class ConditionDef
+        {
+            internal string parameter;
+            internal char mode;
+            internal bool value;
+            internal float threshold;
         }
 
         internal readonly Dictionary<string, StateDef> states = new Dictionary<string, StateDef>();
@@ -301,15 +323,49 @@ namespace UnityEngine.StandIn
         /// <summary>When the trigger is set (in state from, or in any state if from is null): consume it and enter to (re-entering it if current).</summary>
         public AnimatorController OnTrigger(string trigger, string to, string from = null)
         {
-            moves.Add(new MoveDef { parameter = trigger, to = to, from = from, trigger = true });
-            return this;
+            return Move(to, from, new ConditionDef { parameter = trigger, mode = 't' });
         }
 
         /// <summary>When the bool equals value (in state from, or in any state if from is null) and to is not already current: enter to.</summary>
         public AnimatorController OnBool(string parameter, bool value, string to, string from = null)
         {
-            moves.Add(new MoveDef { parameter = parameter, value = value, to = to, from = from });
+            return Move(to, from, new ConditionDef { parameter = parameter, mode = 'b', value = value });
+        }
+
+        /// <summary>As OnBool, when the float is less or greater (compare is a less or greater sign) than the threshold.</summary>
+        public AnimatorController OnFloat(string parameter, char compare, float threshold, string to, string from = null)
+        {
+            return Move(to, from, Compare(parameter, compare, threshold));
+        }
+
+        /// <summary>One more condition of the move declared last: the bool equals value.</summary>
+        public AnimatorController And(string parameter, bool value)
+        {
+            return And(new ConditionDef { parameter = parameter, mode = 'b', value = value });
+        }
+
+        /// <summary>One more condition of the move declared last: the float is less or greater (compare) than the threshold.</summary>
+        public AnimatorController And(string parameter, char compare, float threshold)
+        {
+            return And(Compare(parameter, compare, threshold));
+        }
+
+        AnimatorController And(ConditionDef condition)
+        {
+            moves[moves.Count - 1].conditions.Add(condition);
             return this;
+        }
+
+        static ConditionDef Compare(string parameter, char compare, float threshold)
+        {
+            if (compare != '<' && compare != '>') throw new ArgumentException("compare is '<' or '>'", nameof(compare));
+            return new ConditionDef { parameter = parameter, mode = compare, threshold = threshold };
+        }
+
+        AnimatorController Move(string to, string from, ConditionDef condition)
+        {
+            moves.Add(new MoveDef { to = to, from = from });
+            return And(condition);
         }
     }
 

@@ -10,9 +10,15 @@ namespace Tests
     /// <summary>Jobs 26, 27: the game's integration tests and debug harnesses, each started in its own test stage.</summary>
     public class HarnessTests : PlayTest
     {
-        /// <summary>The test sits beside the player and waits for the runner, on the player itself, or on Root with an enemy.</summary>
+        /// <summary>
+        /// The test sits beside the player and waits for the runner, on the player itself, or on Root with an enemy;
+        /// the player's animator walks off a ledge into a fall, lands from an air swing, and falls after damage on a glide slope.
+        /// </summary>
         [Theory]
         [InlineData("TI_Hammer4")]
+        [InlineData("TI_Fall")]
+        [InlineData("TI_Hammer2")]
+        [InlineData("TI_Weapon5")]
         [InlineData("TI_JumpGlide_SustainPush")]
         [InlineData("TI_Zombie_HoldInputAndWalk")]
         public void AnIntegrationTestStageEndsInThePassItsCodeGives(string stage)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Play;
 using UnityEngine;
@@ -78,7 +79,8 @@ namespace Tests
             Assert.InRange(Player.transform.position.x, -7.7f, -7.3f);
         }
 
-        static float JumpHeight(int holdFrames)
+        /// <summary>The jump's height; each animator state it passes through is added to states with the vertical speed it was entered at.</summary>
+        static float JumpHeight(int holdFrames, List<(string state, float up)> states = null)
         {
             var start = Player.transform.position.y;
             var top = start;
@@ -88,6 +90,9 @@ namespace Tests
                 if (i == holdFrames) Host.SetKey(KeyCode.C, false);
                 Game.Frames(1);
                 top = Mathf.Max(top, Player.transform.position.y);
+                var state = Player.GetComponent<Animator>().CurrentState();
+                if (states != null && (states.Count == 0 || states[states.Count - 1].state != state))
+                    states.Add((state, Player.GetComponent<Rigidbody2D>().velocity.y));
             }
             Host.SetKey(KeyCode.C, false);
             Assert.True(Game.Until(() => Player.GetComponent<GroundChecker>().isGround, 200));
@@ -101,10 +106,13 @@ namespace Tests
 
             var tap = JumpHeight(1);
             Game.Frames(5);
-            var held = JumpHeight(30);
+            var states = new List<(string state, float up)>();
+            var held = JumpHeight(30, states);
 
             Assert.True(tap > 0.5f);
             Assert.True(held > tap + 1);
+            Assert.Equal(new[] { "stand", "jump_up_start", "fall_start", "fall_loop", "stand" }, states.Select(s => s.state));
+            Assert.True(states[2].up < 0);
             Assert.InRange(Player.transform.position.y, -0.3f, -0.2f);
         }
 

@@ -1,3 +1,4 @@
+using ARPG.AnimationSupport;
 using UnityEngine;
 using UnityEngine.StandIn;
 using static Play.Build;
@@ -6,24 +7,32 @@ namespace Play
 {
     public static partial class Scenes
     {
-        /// <summary>The player's body states; walk, jump and sit follow the bools its animation scripts set.</summary>
+        /// <summary>
+        /// The player's body states; walk, jump and sit follow the bools its animation scripts set, rising and falling
+        /// follow "up" (SpeedProperty) and landing follows "isFoothold" (GroundProperty).
+        /// </summary>
         static AnimatorController PlayerStates()
         {
             var c = new AnimatorController("stand")
                 .State("stand", 1, loop: true).State("walk", 0.8f, loop: true).State("sit", 1, loop: true)
-                .State("jump_up_start", 0.3f, next: "fall_start").State("fall_start", 0.2f, next: "fall_loop").State("fall_loop", 0.5f, loop: true)
-                .State("labiane_attack1", 0.4f, next: "stand").State("labiane_jump_attack", 0.4f, next: "fall_loop")
+                .State("jump_up_start", 0.3f).State("fall_start", 0.2f, next: "fall_loop").State("fall_loop", 0.5f, loop: true)
+                .State("labiane_attack1", 0.4f, next: "stand").State("labiane_jump_attack", 0.4f)
                 .State("shoot", 0.2f, loop: true).State("shoot_release", 0.3f)
                 .State("damaged", 0.5f, loop: true).State("dead", 1.5f);
             foreach (var from in new[] { "stand", "walk", "sit" })
                 c.OnBool("jump", true, "jump_up_start", from);
-            foreach (var from in new[] { "jump_up_start", "fall_start", "fall_loop" })
-                c.OnBool("jump", false, "stand", from);
+            c.OnFloat("up", '<', 0, "fall_start", "jump_up_start").OnBool("jump", false, "stand", "jump_up_start");
+            foreach (var from in new[] { "stand", "walk" })
+                c.OnBool("isFoothold", false, "fall_start", from).And("up", '<', 0);
+            foreach (var from in new[] { "fall_start", "fall_loop" })
+                c.OnBool("isFoothold", true, "stand", from);
             foreach (var from in new[] { "stand", "walk", "sit", "jump_up_start", "fall_start", "fall_loop", "labiane_attack1", "labiane_jump_attack", "shoot", "shoot_release" })
                 c.OnBool("damaged", true, "damaged", from);
             return c.OnBool("move", true, "walk", "stand").OnBool("move", false, "stand", "walk")
                 .OnBool("sit", true, "sit", "stand").OnBool("sit", true, "sit", "walk").OnBool("sit", false, "stand", "sit")
+                .OnBool("isFoothold", true, "labiane_attack1", "labiane_jump_attack")
                 .OnTrigger("shoot", "shoot").OnTrigger("shoot_release", "shoot_release").OnTrigger("default", "stand")
+                .OnBool("damaged", false, "fall_start", "damaged").And("isFoothold", false)
                 .OnBool("damaged", false, "stand", "damaged").OnTrigger("dead", "dead");
         }
 
@@ -106,6 +115,8 @@ namespace Play
             Add<JumpAnimation>(player);
             Add<SitAnimation>(player);
             Add<PinchAnimation>(player);
+            Add<SpeedProperty>(player);
+            Add<GroundProperty>(player);
 
             var body = Obj("body", player.transform, layer: "PlayerBody");
             Box(body, 0.6f, 1.4f, trigger: true);

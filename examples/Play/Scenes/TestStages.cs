@@ -22,7 +22,7 @@ namespace Play
     {
         /// <summary>
         /// What a stage differs in, where the class's code expects it: "character" puts the component on the player;
-        /// "ledge", "glide", "air" say where the player starts; "deadly"/"left" the weapon owner's hit and side; "slime"
+        /// "ledge", "glide", "air", "edge" (the ground's right end) say where the player starts; "deadly"/"left" the weapon owner's hit and side; "slime"
         /// puts a slime beside the player (a field named zombie gets a zombie there); "model" gives playerControler a
         /// player of its own (TI_Pause hides it and drives the other's parts); "early" starts the test once the managers
         /// are there, while the player still falls, rather than once it can be controlled.
@@ -34,6 +34,8 @@ namespace Play
             { "TI_JumpGlide2", "character ledge" },
             { "TI_JumpGlide_SustainPush", "character glide" },
             { "TI_FreeFall", "air early" },
+            { "TI_Fall", "edge" },
+            { "TI_Weapon5", "glide" },
             { "TI_DeadSky", "air deadly early" },
             { "TI_Dead", "deadly" },
             { "TI_Weapon2", "left" },
@@ -61,7 +63,7 @@ namespace Play
             var t = root.transform;
             Ground(t, "ground", 8, -1.5f, 20, 1);
             Add<BoxCollider2D>(Obj("glide_ground", t, layer: "GlideGround", x: -12, y: -6), b => b.size = new Vector2(20, 1));
-            var start = Has("glide") ? new Vector2(-10, -5) : Has("air") ? new Vector2(0, 12) : Has("ledge") ? new Vector2(-1, 0) : Vector2.zero;
+            var start = Has("glide") ? new Vector2(-10, -5) : Has("air") ? new Vector2(0, 12) : Has("ledge") ? new Vector2(-1, 0) : Has("edge") ? new Vector2(17.5f, 0) : Vector2.zero;
             Entrance(t, "start", start.x, start.y, TypeDirection.Right, isDefault: true);
             var player = Player(t, start.x, start.y);
             var cam = MainCamera(t, start.x, start.y + 2);
