@@ -324,8 +324,6 @@ namespace UnityEngine.StandIn
             return animator;
         }
 
-        public static AnimatorController Controller(this Animator animator) { return animator.controller; }
-
         /// <summary>The current state's name (the default state is entered first if the animator has not started).</summary>
         public static string CurrentState(this Animator animator)
         {
@@ -335,12 +333,5 @@ namespace UnityEngine.StandIn
 
         /// <summary>A parameter's value: bool, float or int; true for a trigger still set; null if never set (or consumed).</summary>
         public static object Parameter(this Animator animator, string name) { return animator.GetParameter(name); }
-
-        /// <summary>Sets a bool, float or int parameter (int parameters have no call in the game's code).</summary>
-        public static void SetParameter(this Animator animator, string name, object value)
-        {
-            if (!(value is bool || value is float || value is int)) throw new ArgumentException("parameter must be bool, float or int", nameof(value));
-            animator.parameters[name] = value;
-        }
     }
 }

@@ -58,10 +58,6 @@ namespace UnityEngine.StandIn
             if (down) Input.held.Add(key); else Input.held.Remove(key);
         }
 
-        public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
-
-        public static void SetJoystickNames(params string[] names) { Input.joystickNames = names; }
-
         /// <summary>Sends OnApplicationQuit to every running behaviour.</summary>
         public static void Quit() { World.Quit(); }
 
