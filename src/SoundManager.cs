@@ -190,6 +190,7 @@ public class SoundManager : ManagerBase
                     if (arrayAudioSource[i].fadeType == SOUND_FADE.OUT)
                     {
                         arrayAudioSource[i].fadeType = SOUND_FADE.IN;
+                        arrayAudioSource[i].fadeTimeCount = 0.0f;
                         arrayAudioSource[i].initVolume = arrayAudioSource[i].source.volume;
                         arrayAudioSource[i].destVolume = arrayAudioSource[i].soundFileData.volume;
                         arrayAudioSource[i].fadeTime = 1.0f;

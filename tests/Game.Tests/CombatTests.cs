@@ -176,6 +176,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStageMusicAskedForDuringItsFadeOutFadesBackIn()
+        {
+            EnterForest1();
+            var sound = Finder.GetManager<SoundManager>();
+            sound.FadeOutBGM(2);
+            Game.Frames(60);
+            sound.PlaySE(SOUND_TYPE.BGM, Assets.BgmForest);
+            Game.Frames(1);
+            var source = Pool(SOUND_TYPE.BGM).Single(h => h.isUsing).source;
+            Assert.InRange(source.volume, 0.24f, 0.26f);
+            Assert.True(Game.Until(() => source.volume == 0.6f, 50));
+        }
+
+        [Fact]
         public void HudFollowsHpStaminaAndThePortrait()
         {
             EnterForest1();
