@@ -98,6 +98,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ThrowerQueuesNoMoreRocksOnceItHasThrownItsThree()
+        {
+            EnterForest1();
+            var catapult = Enemy("thrower").GetComponent<Catapult>();
+            var hp = Player.GetComponent<HP_Status>();
+            MovePlayer(7.5f);
+            Game.Frames(Game.FramesOf(8));
+            Assert.Empty(catapult.bulletList);
+            Assert.Equal(7, hp.hp);
+        }
+
+        [Fact]
         public void AnimationEventsReachTheirReceivers()
         {
             EnterForest1();

@@ -167,7 +167,7 @@ namespace Play
 
         /// <summary>
         /// The catapult thrower, a prefab the scene's Cognate copies in place and gives its target: when the player
-        /// is in range it faces it, queues a rock (ActCatapult; three at most) and plays "throw", whose event fires
+        /// is in range it faces it, queues a rock (ActCatapult; a limit ahead of it allows three) and plays "throw", whose event fires
         /// the queue so the rock lands where the player stood after "throwTime" seconds.
         /// </summary>
         static void Thrower(Transform parent, GameObject player, float x)
@@ -176,7 +176,8 @@ namespace Play
                 PlayerWithin("range"),
                 FacePlayer(),
                 Of(new Decorator_Limit { data = { count = 4, typeLimitEnd = Decorator_Limit.TypeLimitEnd.Success, typeLimitExection = Decorator_Limit.TypeLimitExection.Failure } },
-                    new ActCatapult { data = { bulletLabel = "rock", targetLabel = "player", parameterLabel = "throwTime" } }),
+                    new Conditional_SimpleReturn { data = { typeStatus = TypeStatus.Success } }),
+                new ActCatapult { data = { bulletLabel = "rock", targetLabel = "player", parameterLabel = "throwTime" } },
                 Animate("throw"),
                 new ActTimer { data = { time = 2 } });
 
