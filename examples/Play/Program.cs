@@ -108,8 +108,11 @@ namespace Play
         /// <summary>Moves the slider at the path to the value; the game reads it in its next frame.</summary>
         public static void Slide(string path, float value) { Find<Slider>(path).value = value; }
 
-        /// <summary>One line: each button (with its text, "off" when not interactable), slider and text under the path, and the listener volume.</summary>
-        static string Show(string path)
+        /// <summary>
+        /// One line: each button (with its text, "off" when not interactable), slider and text under the path, each
+        /// shown image's sprite and each animator's state, and the listener volume.
+        /// </summary>
+        public static string Show(string path)
         {
             var go = GameObject.Find(path);
             if (go == null) return path + ": not shown";
@@ -117,6 +120,13 @@ namespace Play
             {
                 var text = t.GetComponent<Text>();
                 var selectable = t.GetComponent<Selectable>();
+                if (selectable == null && text == null)
+                {
+                    var image = t.GetComponent<Image>();
+                    var animator = t.GetComponent<Animator>();
+                    var seen = new[] { image != null && image.enabled ? image.sprite?.name : null, animator?.CurrentState() }.Where(s => s != null);
+                    return seen.Any() ? t.name + " " + string.Join(" ", seen) : null;
+                }
                 if (selectable == null) return text != null && (t.parent == null || t.parent.GetComponent<Selectable>() == null) ? t.name + " " + text.text : null;
                 var label = selectable is Slider slider ? slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) : t.GetComponentInChildren<Text>()?.text;
                 return t.name + (string.IsNullOrEmpty(label) ? "" : " " + label) + (selectable.interactable ? "" : " (off)");

@@ -190,6 +190,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ShowPrintsTheHudsStatesAndDigitsAsTheyChange()
+        {
+            EnterForest1();
+            var hud = Program.Show("UI_Main");
+            Assert.Contains("main default | mask off | blink ", hud);
+            Assert.Contains("HP HP_G | digit10 num_5 | volume", hud);
+            Player.GetComponent<Stamina_Status>().stamina = 12;
+            Player.GetComponent<HP_Status>().hp = 2;
+            Game.Frames(60);
+            hud = Program.Show("UI_Main");
+            Assert.Contains("main bad | mask off | blink ", hud);
+            Assert.Contains("HP HP_R | digit10 num_1 | digit1 num_2 | volume", hud);
+        }
+
+        [Fact]
         public void HudFollowsHpStaminaAndThePortrait()
         {
             EnterForest1();
