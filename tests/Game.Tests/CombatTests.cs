@@ -176,6 +176,35 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStageMusicAskedForDuringItsFadeOutFadesBackIn()
+        {
+            EnterForest1();
+            var sound = Finder.GetManager<SoundManager>();
+            sound.FadeOutBGM(2);
+            Game.Frames(60);
+            sound.PlaySE(SOUND_TYPE.BGM, Assets.BgmForest);
+            Game.Frames(1);
+            var source = Pool(SOUND_TYPE.BGM).Single(h => h.isUsing).source;
+            Assert.InRange(source.volume, 0.24f, 0.26f);
+            Assert.True(Game.Until(() => source.volume == 0.6f, 50));
+        }
+
+        [Fact]
+        public void ShowPrintsTheHudsStatesAndDigitsAsTheyChange()
+        {
+            EnterForest1();
+            var hud = Program.Show("UI_Main");
+            Assert.Contains("main default | mask off | blink ", hud);
+            Assert.Contains("HP HP_G | digit10 num_5 | volume", hud);
+            Player.GetComponent<Stamina_Status>().stamina = 12;
+            Player.GetComponent<HP_Status>().hp = 2;
+            Game.Frames(60);
+            hud = Program.Show("UI_Main");
+            Assert.Contains("main bad | mask off | blink ", hud);
+            Assert.Contains("HP HP_R | digit10 num_1 | digit1 num_2 | volume", hud);
+        }
+
+        [Fact]
         public void HudFollowsHpStaminaAndThePortrait()
         {
             EnterForest1();
