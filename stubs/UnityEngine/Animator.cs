@@ -387,7 +387,7 @@ namespace UnityEngine.StandIn
             return animator.state;
         }
 
-        /// <summary>A parameter's value: bool, float or int; true for a trigger still set; null if never set (or consumed).</summary>
+        /// <summary>A parameter's value: bool or float; true for a trigger still set; null if never set (or consumed).</summary>
         public static object Parameter(this Animator animator, string name) { return animator.GetParameter(name); }
     }
 }

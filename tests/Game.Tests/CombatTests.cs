@@ -190,21 +190,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ShowPrintsTheHudsStatesAndDigitsAsTheyChange()
-        {
-            EnterForest1();
-            var hud = Program.Show("UI_Main");
-            Assert.Contains("main default | mask off | blink ", hud);
-            Assert.Contains("HP HP_G | digit10 num_5 | volume", hud);
-            Player.GetComponent<Stamina_Status>().stamina = 12;
-            Player.GetComponent<HP_Status>().hp = 2;
-            Game.Frames(60);
-            hud = Program.Show("UI_Main");
-            Assert.Contains("main bad | mask off | blink ", hud);
-            Assert.Contains("HP HP_R | digit10 num_1 | digit1 num_2 | volume", hud);
-        }
-
-        [Fact]
         public void HudFollowsHpStaminaAndThePortrait()
         {
             EnterForest1();
@@ -226,6 +211,8 @@ namespace Tests
             Assert.True(Game.Until(() => State(ui.uiMain.hp) == "HP_R", 60));
             Assert.Equal("bad", State(ui.uiLabine.mainAnimator));
             Assert.Equal(true, Player.GetComponent<Animator>().Parameter("pinch"));
+            Assert.Contains("main bad | mask off | blink ", Program.Show("UI_Main"));
+            Assert.Contains("HP HP_R | digit10 num_1 | digit1 num_2 | volume", Program.Show("UI_Main"));
         }
 
         [Fact]
