@@ -127,7 +127,7 @@ namespace Play
                     var seen = new[] { image != null && image.enabled ? image.sprite?.name : null, animator?.CurrentState() }.Where(s => s != null);
                     return seen.Any() ? t.name + " " + string.Join(" ", seen) : null;
                 }
-                if (selectable == null) return text != null && (t.parent == null || t.parent.GetComponent<Selectable>() == null) ? t.name + " " + text.text : null;
+                if (selectable == null) return t.parent == null || t.parent.GetComponent<Selectable>() == null ? t.name + " " + text.text : null;
                 var label = selectable is Slider slider ? slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) : t.GetComponentInChildren<Text>()?.text;
                 return t.name + (string.IsNullOrEmpty(label) ? "" : " " + label) + (selectable.interactable ? "" : " (off)");
             });
