@@ -18,6 +18,7 @@ public class Arrow : MonoBehaviour , IPausable
 
     private bool _isPaused;
     private Vector2 _tempVelocity;
+    private bool _tempIsKinematic;
     private bool _isCallAttach;
 
     public Collider2D thisCollider;
@@ -45,7 +46,9 @@ public class Arrow : MonoBehaviour , IPausable
 
         if(screenCollider == null){
             var enemyManager = Finder.GetManager<EnemyManager>();
-            screenCollider = enemyManager.myCollider;
+            if(enemyManager != null){
+                screenCollider = enemyManager.myCollider;
+            }
         }
 
         if(screenCollider == null){
@@ -74,8 +77,10 @@ public class Arrow : MonoBehaviour , IPausable
     public void Pause()
     {
         _isPaused = true;
-        // Velocity is saved before the body goes kinematic so UnPause can restore the flight.
+        // Velocity and kinematic state are saved before the body goes kinematic so UnPause can
+        // restore the flight, or keep a stuck arrow in place.
         _tempVelocity = rigidBody2d.velocity;
+        _tempIsKinematic = rigidBody2d.isKinematic;
         rigidBody2d.isKinematic = true;
         rigidBody2d.velocity = new Vector2(0, 0);
         animator.enabled = false;
@@ -84,7 +89,7 @@ public class Arrow : MonoBehaviour , IPausable
     public void UnPause()
     {
         _isPaused = false;
-        rigidBody2d.isKinematic = false;
+        rigidBody2d.isKinematic = _tempIsKinematic;
         rigidBody2d.velocity = _tempVelocity;
         animator.enabled = true;
     }
@@ -101,19 +106,17 @@ public class Arrow : MonoBehaviour , IPausable
     void FixedUpdate()
     {
         if (_isPaused) return;
-        if (disableRotateAnimation) return;
-        // OnlyHit arrows keep their spawn rotation in flight and are turned only once, at impact.
-        if (rotateType == RotateType.OnlyHit) return;
-
-        _UpdateRotation();
-
-        // Because of the early returns above, this flag is never consumed after an attach, as
-        // disableRotateAnimation is set in the same step.
+        // The weapon is disabled one step after the attach, so the hit of that step still counts.
         if (_isCallAttach)
         {
             weapon.disable = true;
             _isCallAttach = false;
         }
+        if (disableRotateAnimation) return;
+        // OnlyHit arrows keep their spawn rotation in flight and are turned only once, at impact.
+        if (rotateType == RotateType.OnlyHit) return;
+
+        _UpdateRotation();
     }
 
     private void _UpdateRotation()
@@ -158,7 +161,7 @@ public class Arrow : MonoBehaviour , IPausable
     }
 
     /// <summary>
-    /// Waits 0.2 s, then polls state 0 each frame until its normalizedTime drops below 1, then
+    /// Waits 0.2 s, then polls state 0 each frame until its normalizedTime reaches 1, then
     /// destroys the arrow.
     /// </summary>
     IEnumerator _ExecCoroutine_Destroy()
@@ -169,7 +172,7 @@ public class Arrow : MonoBehaviour , IPausable
         do{
             yield return null;
             check = animator.GetCurrentAnimatorStateInfo(0);
-        }while(check.normalizedTime >= 1.0f);
+        }while(check.normalizedTime < 1.0f);
 
         Destroy(gameObject);
     }

@@ -165,9 +165,9 @@ public class DamageManager : ManagerBase
         switch (attackParameter.attackType)
         {
             // Opposite lets player weapons hit only non-player targets and all other weapons hit
-            // only the player.
+            // only the player; an owner-less weapon goes on to the owner check below, which drops it.
             case AttackParameter.AttackType.Opposite: 
-                if (weapon.owner.gameObject.Equals(this.playerManger.playerControler.gameObject))
+                if (weapon.owner != null && weapon.owner.gameObject.Equals(this.playerManger.playerControler.gameObject))
                 {
                     if (attackTarget.isPlayer)
                     {

@@ -59,8 +59,11 @@ public class DamagedAction : MonoBehaviour, IPausable {
         {
             return;
         }
-        // soundManager is only assigned in Update, so this call needs at least one Update to have
-        // run first.
+        // Damage can come before this object's first Update has looked the sound manager up.
+        if (soundManager == null)
+        {
+            soundManager = Finder.GetManager<SoundManager>();
+        }
         soundManager.PlaySE(
             SOUND_TYPE.VOICE,
             arrayDamageVoice[Random.Range(0, arrayDamageVoice.Length)]

@@ -79,9 +79,10 @@ public class DeadAnimation : MonoBehaviour {
 				break;
 			case State.Dead:
 				// The sequence ends only when the body animation, the effect animation and the
-				// particles have all finished.
+				// particles have all finished. While the body animator is still moving to the death
+				// state, the state info is that of the state it leaves.
 				bool isEnd = true;
-				if (this.animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f){
+				if (this.animator.IsInTransition(0) || this.animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f){
 					isEnd = false;
 				}
 				if (this.effectInstAnim != null){

@@ -60,6 +60,8 @@ public class SinkAction : MonoBehaviour, IPausable
 
 	public void EndSink()
 	{
+		// Likewise for a resume area touched at the same time: Resume would let StartSink sink it again.
+		if (this._state == State.Dead){ return; }
 		this.isSinking = false;
 		this._state = State.Resume;
 	}

@@ -32,6 +32,9 @@ namespace UnityEngine
             return new AnimatorStateInfo { stateName = state, normalizedTime = (float)Normalized() };
         }
 
+        /// <summary>Always false: the stand-in's moves take no time, so the animator is never between two states.</summary>
+        public bool IsInTransition(int layerIndex) { return false; }
+
         /// <summary>Enters the state at time 0 at once (also when it is the current state).</summary>
         public void Play(string stateName)
         {

@@ -62,6 +62,12 @@ namespace Tests
         [Fact]
         public void ShootSpendsAStaminaOnAnArrowThatSticksAndGoesAway_NoStaminaNoShot()
         {
+            // An arrow already there while a stage played directly waits for Resident runs without errors.
+            Game.Start(null, "TI_Hammer4");
+            Object.Instantiate(Player.GetComponent<ShootAction>().arrow);
+            Assert.True(Game.Until(() => Loaded("Resident"), 100));
+            Assert.DoesNotContain(Host.Log, e => e.Key == LogType.Exception);
+
             EnterForest1();
             var stamina = Player.GetComponent<Stamina_Status>();
             var shoot = Player.GetComponent<ShootAction>();
@@ -74,6 +80,12 @@ namespace Tests
             Assert.Equal(Vector2.right * 12, arrow.rigidBody2d.velocity);
             Assert.True(Game.Until(() => arrow.transform.parent.name == "body", 100));
             Assert.Equal(1, Target.GetComponent<HP_Status>().hp);
+            // Stuck, it hurts no more when touched again, and stays until its hit clip (0.5 s) has played.
+            Game.Frames(1);
+            Finder.GetManager<DamageManager>().ApplyDamage(arrow.transform.parent.GetComponent<WeaponTarget>(), arrow.thisCollider);
+            Assert.Equal(1, Target.GetComponent<HP_Status>().hp);
+            Game.Frames(Game.FramesOf(0.4f));
+            Assert.True(arrow != null);
             Assert.True(Game.Until(() => arrow == null, 100));
 
             // One that leaves the screen area goes away too.
@@ -251,6 +263,12 @@ namespace Tests
             damage.CalcDamage(target, hammer);
             Assert.Equal(0, target.hpStatus.hp);
             Assert.True(target.isDied);
+
+            // A character hit before its first Update (made this frame) still takes the whole hit, damage voice too.
+            var fresh = Object.Instantiate(Player).GetComponent<AttackTarget>();
+            damage.CalcDamage(fresh, claw);
+            Assert.Equal(7, fresh.hpStatus.hp);
+            Assert.Same(claw, fresh.damagedAction.weapon);
         }
     }
 }

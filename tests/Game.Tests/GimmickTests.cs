@@ -92,6 +92,13 @@ namespace Tests
             Assert.Equal("sink", Player.GetComponent<Animator>().CurrentState());
             // A dead player stays where it sank: the area no longer restarts the sink (and kills it again).
             Assert.InRange(sink.depth, 1, 1.02f);
+
+            // Nor when it dies at the swamp's edge, touching the resume area too.
+            Assert.True(Game.Until(() => { Game.Press(KeyCode.X); return Player != sink.gameObject && Sequence.isStateGame; }, 500));
+            sink = Player.GetComponent<SinkAction>();
+            PlaceAt(6.1f);
+            Assert.True(Game.Until(() => Finder.GetManager<PlayerManager>().isGameOver, 300));
+            Assert.InRange(sink.depth, 1, 1.02f);
         }
 
         [Fact]
