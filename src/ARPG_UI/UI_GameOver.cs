@@ -28,6 +28,8 @@ namespace ARPG_UI
             animator.enabled = true;
 
             animator.Play("Start");
+            // The state info shows the played state only after the animator's next update.
+            yield return null;
 
             // Waits until the state on layer 0 passes normalizedTime 1, then disables the animator
             // so the last frame stays shown.

@@ -60,7 +60,7 @@ namespace ARPG_UI
                 return;
             }
 
-            _GetStateNow();
+            _stateCurrent = _GetStateNow();
             _stateNext = _stateCurrent;
 
             // アニメーション変更

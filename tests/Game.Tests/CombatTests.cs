@@ -213,6 +213,14 @@ namespace Tests
             Assert.Equal(true, Player.GetComponent<Animator>().Parameter("pinch"));
             Assert.Contains("main bad | mask off | blink ", Program.Show("UI_Main"));
             Assert.Contains("HP HP_R | digit10 num_1 | digit1 num_2 | volume", Program.Show("UI_Main"));
+
+            // A player who comes to the HUD's first stage hurt is shown in its state at once, with no transition.
+            PassTheTitle();
+            Assert.True(Game.Until(() => Loaded("UI_Main")));
+            Player.GetComponent<HP_Status>().hp = 4;
+            var hp = GameObject.Find("UI_Main/HP").transform;
+            Assert.True(Game.Until(() => State(hp) != "HP_G", 200));
+            Assert.Equal("HP_Y", State(hp));
         }
 
         [Fact]

@@ -39,13 +39,19 @@ namespace Tests
         /// <summary>Starts the game and passes the title with two key presses; returns once Forest1 is in its Game state.</summary>
         protected static void EnterForest1()
         {
+            PassTheTitle();
+            Assert.True(Game.Until(() => Loaded("Forest1") && Sequence.isStateGame && Player.GetComponent<PlayerControler>().input != null));
+        }
+
+        /// <summary>Starts the game and passes the title with two key presses; Forest1 is asked for.</summary>
+        protected static void PassTheTitle()
+        {
             Game.Start();
             Assert.True(Game.Until(() => Loaded("Title") && Sequence.isStateGame));
             Game.Frames(60);
             Game.Press(KeyCode.X);
             Game.Frames(60);
             Game.Press(KeyCode.X);
-            Assert.True(Game.Until(() => Loaded("Forest1") && Sequence.isStateGame && Player.GetComponent<PlayerControler>().input != null));
         }
 
         protected static GameObject Player { get { return Game.Player; } }
