@@ -261,7 +261,8 @@ public class SoundManager : ManagerBase
                 // Real time is used so the oldest-slot choice does not depend on Time.timeScale.
                 arrayAudioSource[i].playTime = Time.realtimeSinceStartup;
                 arrayAudioSource[i].endAction = endAction;
-                arrayAudioSource[i].soundPastTime = 0.0f;
+                // The delay (in samples at 44.1 kHz) is not playing time.
+                arrayAudioSource[i].soundPastTime = -(deleyTime / 44100.0f);
 
                 break;
             }
@@ -363,7 +364,7 @@ public class SoundManager : ManagerBase
             }
 
             // Non-looping sounds are freed once their elapsed time passes the clip length. Elapsed
-            // time also counts during a play delay.
+            // time starts after a play delay.
             if (arrayAudioSouce[i].source.loop == false && arrayAudioSouce[i].source.clip.length < arrayAudioSouce[i].soundPastTime)
             {
                 flag = true;
@@ -371,10 +372,9 @@ public class SoundManager : ManagerBase
 
             if (arrayAudioSouce[i].fadeType != SOUND_FADE.NONE)
             {
-                // The count is clamped to fadeTime; a zero fadeTime leaves time at 0, so the
-                // volume stays at initVolume and the fade never ends.
+                // The count is clamped to fadeTime; a zero fadeTime ends the fade at once.
                 arrayAudioSouce[i].fadeTimeCount = Mathf.Min(arrayAudioSouce[i].fadeTimeCount += Time.deltaTime, arrayAudioSouce[i].fadeTime);
-                float time = 0.0f;
+                float time = 1.0f;
                 if (arrayAudioSouce[i].fadeTime > 0)
                 {
                     time = arrayAudioSouce[i].fadeTimeCount / arrayAudioSouce[i].fadeTime;

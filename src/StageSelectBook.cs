@@ -102,10 +102,8 @@ public class StageSelectBook: MonoBehaviour
             _stageSelectCursor.gameObject.SetActive(false);
             _stateAction = _State_ToHome;
             _time = 0.0f;
-        }
-        // This is checked after Jump in the same frame. If both happen, this branch's state and
-        // _time win.
-        if (_stageSelectCursor.isEnter) {
+        } else if (_stageSelectCursor.isEnter) {
+            // Not on a frame with Jump, so the return home is not overwritten.
             _time = 0.0f;
 
             _objectPosition = (Vector3)(Vector2)_stageSelectCursor.enterObject.transform.position + _stageSelectCursor.transform.position.z * Vector3.forward;

@@ -121,6 +121,12 @@ public class Test_Jump2 : MonoBehaviour
         _abusoluteTest = false;
     }
 
+    void OnDestroy()
+    {
+        // A test still waiting for landing closes its log here, as its coroutine ends with the object.
+        if (_abusoluteTest) writer.Close();
+    }
+
     void FixedUpdate()
     {
         // Logs on physics steps too, showing Update and FixedUpdate interleaving.

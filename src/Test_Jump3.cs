@@ -113,6 +113,12 @@ public class Test_Jump3 : MonoBehaviour
         _abusoluteTest = false;
     }
 
+    void OnDestroy()
+    {
+        // A test still waiting for landing closes its log here, as its coroutine ends with the object.
+        if (_abusoluteTest) writer.Close();
+    }
+
     void FixedUpdate()
     {
         // Logging every physics step shows ordering against Update.

@@ -73,7 +73,7 @@ public class TimeManager : ManagerBase
             var arrayParticleSystem = root.GetComponentsInChildren<ParticleSystem>();
             foreach (var particleSystem in arrayParticleSystem)
             {
-                particleSystem.Pause();
+                if (particleSystem.isPlaying) particleSystem.Pause();
             }
         }
 
@@ -120,9 +120,8 @@ public class TimeManager : ManagerBase
             var arrayParticleSystem = root.GetComponentsInChildren<ParticleSystem>();
             foreach (var particleSystem in arrayParticleSystem)
             {
-                // Every particle system is played, including any that were already stopped before
-                // the pause.
-                particleSystem.Play();
+                // Only those the pause paused are played; any stopped before the pause stay stopped.
+                if (particleSystem.isPaused) particleSystem.Play();
             }
         }
 
@@ -196,8 +195,8 @@ public class TimeManager : ManagerBase
 
     public void Update()
     {
-        // Pause toggles only during gameplay and not after a definite death.
-        if (inputManager.GetButtonDown("Pause") && sequenceManager.definiteDead == false && sequenceManager.isStateGame)
+        // Pause toggles only after setup, during gameplay and not after a definite death.
+        if (setupOk && inputManager.GetButtonDown("Pause") && sequenceManager.definiteDead == false && sequenceManager.isStateGame)
         {
             isAllPause = !isAllPause;
             if (isAllPause)

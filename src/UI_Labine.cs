@@ -46,7 +46,7 @@ public class UI_Labine : MonoBehaviour
         playerManager = Finder.GetManager<PlayerManager>();
         _uiManager = Finder.GetManager<UIManager>();
 
-        if(playerManager != null)
+        if(playerManager != null && _uiManager != null)
         {
             _action = _Action_Idle;
         }
@@ -81,6 +81,7 @@ public class UI_Labine : MonoBehaviour
         // 死亡していたら
         if (isDead)
         {
+            animationName = "dead";
             if (!string.IsNullOrEmpty(playerManager.deadUI_AnimationName))
             {
                 animationName = playerManager.deadUI_AnimationName;
@@ -89,11 +90,6 @@ public class UI_Labine : MonoBehaviour
             {
                 isDeadUI_Sprite = true;
             }
-
-
-            // This overwrites the name picked above, so the main animation always plays "dead"
-            // when dead.
-            animationName = "dead";
         }
         else if(!string.IsNullOrEmpty(status))
         {

@@ -145,6 +145,12 @@ namespace Tests
             Assert.True(Game.Until(() => Player != hp.gameObject && Sequence.isStateGame, 500));
             Assert.Equal(10, Player.GetComponent<HP_Status>().hp);
             Assert.Equal(-8, Player.transform.position.x, 2);
+
+            // A weapon that names a dead animation has the portrait play it.
+            Target.GetComponentInChildren<Weapon>().deadUI_AnimationName = "dead_target";
+            WalkUntil(KeyCode.RightArrow, () => ui.isUiDead);
+            Game.Frames(1);
+            Assert.Equal("dead_target", State(ui.uiLabine.mainAnimator));
         }
 
         [Fact]
