@@ -109,6 +109,11 @@ namespace Tests
             Assert.Equal(TypeStatus.Running, copy.nodeRoot.typeStatusResult);
             Assert.Equal(TypeStatus.Failure, copiedSelector.children[0].typeStatusResult);
             Assert.Equal(TypeStatus.Running, copiedSequence.typeStatusResult);
+
+            // Its children given again in another order.
+            copiedSelector.SetAllNode(copiedSelector.children.OrderByDescending(n => n.dataGUI.rect.x));
+            Assert.Same(copiedSequence, copiedSelector.children[0]);
+            Assert.Equal(2, copiedSelector.children.Count);
         }
 
         [Theory]
@@ -122,10 +127,14 @@ namespace Tests
         [InlineData("AllSuccess", "SR", "S")]
         [InlineData("AllSuccess", "SF", "R")]
         [InlineData("OneFailure", "SF", "S")]
+        // "!": judgeEnd, the node ends as soon as its result is settled.
+        [InlineData("AllSuccess!", "SS", "S")]
+        [InlineData("AllSuccess!", "SR", "R")]
+        [InlineData("AllFailure!", "FF", "S")]
         public void CompositesCombineTheirChildrensResults(string composite, string children, string expected)
         {
             Node node = composite == "Sequence" ? new Sequence() : composite == "Selector" ? new Selector() : composite == "Selector_From1" ? new Selector_From1()
-                : new MultiExection { data = { multiType = Enum.Parse<MultiExection.MultiType>(composite), resultStatus = TypeStatus.Success } };
+                : new MultiExection { data = { multiType = Enum.Parse<MultiExection.MultiType>(composite.TrimEnd('!')), resultStatus = TypeStatus.Success, judgeEnd = composite.EndsWith("!") } };
             Assert.Equal(expected, Ticks(Started(Of(node, children.Select(c => (Node)Returns(c)).ToArray())), 1));
         }
 
@@ -163,12 +172,20 @@ namespace Tests
         public void ParametersSetByActSetParameterAreReadBackAndUnknownLabelsFallBackToTheStage()
         {
             var target = new GameObject("target");
+            var anchor = new GameObject("anchor");
+            anchor.transform.SetParent(target.transform, false);
+            anchor.transform.localPosition = new Vector3(1, 0, 0);
+            var goal = new GameObject("goal");
+            goal.transform.position = new Vector3(10, 2, 0);
             var tree = Started(Of(new Sequence(),
                     Set("hp", TypeBase.Integer, "3", ActSetParameter.SetType.Add),
                     new ActSetParameter { data = { label = "aim", type = TypeBase.Object, setLabel = "target" } },
                     Set("base", TypeBase.Float, "4", ActSetParameter.SetType.Set),
-                    new ActUpdateValue { data = { targetLabel = "ref", typeBase = TypeBase.Float } }),
-                P("hp", TypeBase.Integer, "2"), P("target", TypeBase.Object, null, target), P("base", TypeBase.Float, "1"), P("ref", TypeBase.Reference, "base"));
+                    new ActUpdateValue { data = { targetLabel = "ref", typeBase = TypeBase.Float } },
+                    Of(new Selector(), new Conditional_Collision { data = { ownCollisionLabel = "target", targetCollisionLabel = "missing" } }, Returns('S')),
+                    new ActMoveObject { data = { useAnchor = true, targetLabel = "target", targetAnchorLabel = "anchor", moveToLabel = "goal" } }),
+                P("hp", TypeBase.Integer, "2"), P("target", TypeBase.Object, null, target), P("base", TypeBase.Float, "1"), P("ref", TypeBase.Reference, "base"),
+                P("anchor", TypeBase.Object, null, anchor), P("goal", TypeBase.Object, null, goal));
             var stage = new GameObject("Root") { tag = "Root" }.AddComponent<Stage>();
             stage.stageParamArrays = new[] { new BT_ParamArray { paramArray = new[] { P("onStage", TypeBase.Float, "7") } } };
             var parameters = tree.paramsControler;
@@ -178,6 +195,7 @@ namespace Tests
             Assert.Equal(5, parameters.GetObject<int>("hp"));
             Assert.Same(target, parameters.GetGameObject("aim"));
             Assert.Equal(4, parameters.GetObject<float>("ref"));
+            Assert.Equal(new Vector3(10, 2, 0), anchor.transform.position);
             Assert.Equal(7, parameters.GetObject<float>("onStage"));
             Assert.Null(parameters.GetObject<Transform>("missing"));
             Assert.Equal(0, parameters.GetObject<int>("missing"));

@@ -1,4 +1,5 @@
 using System.Linq;
+using ARPG.BehaviourTree;
 using Play;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -38,6 +39,21 @@ namespace Tests
             Assert.True(Game.Until(() => walker.GetComponent<Animator>().CurrentState() == "dead", 5));
             Assert.True(Game.Until(() => walker == null, 200));
             Assert.True(Finder.GetManager<DataManager>().saveData.IsFlag(Assets.WalkerDefeated));
+        }
+
+        /// <summary>Every stage enemy has started its tree when a test gets control, so this one is added afterwards.</summary>
+        [Fact]
+        public void TreeInTheSerializedFieldWithNoJsonAssetRunsOnceTheStageIsInItsGameState()
+        {
+            EnterForest1();
+            var behaviour = new GameObject("enemy").AddComponent<BehaviourPlayer>();
+            behaviour.bt_paramArrays = new[] { new BT_ParamArray { paramArray = new[] { new BT_Param { label = "count", typeBase = TypeBase.Integer, value = "0" } } } };
+            var tree = new BehaviourTree();
+            tree.nodeRoot.AddNode(new ActSetParameter { data = { label = "count", type = TypeBase.Integer, path = "1", setType = ActSetParameter.SetType.Add } });
+            behaviour.tree = JsonUtility.FromJson<BehaviourTree>(JsonUtility.ToJson(tree));
+
+            Game.Frames(3);
+            Assert.Equal(2, behaviour.tree.paramsControler.GetObject<int>("count"));
         }
 
         [Fact]

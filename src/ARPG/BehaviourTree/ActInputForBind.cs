@@ -80,17 +80,17 @@ namespace ARPG.BehaviourTree
 		/// </summary>
 		bool _CheckInput()
 		{
+			bool	isTrigger = false;
+
 			if (input.GetButtonDown("Jump"))
 			{
-				return true;
+				isTrigger = true;
 			}
 
 			if (input.GetButtonDown("Attack"))
 			{
-				return true;
+				isTrigger = true;
 			}
-
-			bool	isTrigger = false;
 
 			// 正方向の移動キーが新たに押されたかのチェック
 			var axisH = input.GetAxisRaw(TypeAxis.Horizontal);

@@ -65,7 +65,7 @@ namespace ARPG.BehaviourTree
 			// to (9,0), plus offset.
 			var position = (Vector2)_objectAnchor.transform.position - 
 				(data.useAnchor  // アンカーされていない場合はゼロ
-					? targetPosition - (Vector2) _objectTargetAnchor.transform.position
+					? (Vector2) _objectTargetAnchor.transform.position - targetPosition
 					: Vector2.zero)  
 				+ data.offset;
 

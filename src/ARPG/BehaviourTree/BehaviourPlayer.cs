@@ -38,7 +38,7 @@ namespace ARPG.BehaviourTree
         public List<BT_Value> listBT_Value;
 
         /// <summary>
-        /// Set only by a successful Load, so a tree with no JSON asset is never updated.
+        /// Set by Load and when the tree starts, so a serialized tree with no JSON asset is updated too.
         /// </summary>
         bool _isExection;
         List<BT_Value> _listBT_Value;
@@ -93,6 +93,7 @@ namespace ARPG.BehaviourTree
 
             // ツリーのスタート
             tree.Start();
+            _isExection = true;
         }
         public void Pause()
         {

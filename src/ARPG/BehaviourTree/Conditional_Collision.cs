@@ -41,6 +41,8 @@ namespace ARPG.BehaviourTree
         {
             _nodeCollider2D = paramsControler.GetObject<Collider2D>(data.ownCollisionLabel);
             _targetCollider2D = paramsControler.GetObject<Collider2D>(data.targetCollisionLabel);
+            // With no target collider OnUpdate fails, so nothing more is looked up.
+            if (_targetCollider2D == null) return;
 
             // The player-death rule applies only when the target sits on the PlayerBody layer.
             _checkPlayerBody = _targetCollider2D.gameObject.layer == LayerMask.NameToLayer("PlayerBody");

@@ -45,6 +45,7 @@ namespace ARPG.BehaviourTree
 			// 子ノードを実行、引数を渡す
 			if (data.judgeEnd) // 判定が確定した時点で終了する
 			{
+				bool	isRunning = false;
 				for (int i = 0; i < children.Count; i++)
 				{
 					var node	= children[i];
@@ -52,6 +53,7 @@ namespace ARPG.BehaviourTree
 					node.retGameObject = null;
 				
 					TypeStatus	status = node.Update();
+					isRunning	|= status == TypeStatus.Running;
 					switch (data.multiType)
 					{
 						case MultiType.AllSuccess:
@@ -84,6 +86,11 @@ namespace ARPG.BehaviourTree
 					}
 				}
 
+				// 全て成功・全て失敗は、実行中の子が無ければ確定する
+				if (!isRunning && (data.multiType == MultiType.AllSuccess || data.multiType == MultiType.AllFailure))
+				{
+					return TypeStatus.Success;
+				}
 				return	TypeStatus.Running;
 			}
 

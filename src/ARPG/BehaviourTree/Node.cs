@@ -121,10 +121,15 @@ namespace ARPG.BehaviourTree
 		/// </summary>
 		public void SetAllNode(IEnumerable<Node> inNodeAll)
 		{
-			// Old children are removed but keep their parent link, so re-adding one of them here
-			// throws.
+			// The new list is taken first, since it may be made from the current children, and the
+			// old children lose their parent link, so any of them may be added again.
+			var nodeAll = inNodeAll.ToArray();
+			foreach (var node in children)
+			{
+				node.parent = null;
+			}
 			children.Clear();
-			foreach (var node in inNodeAll)
+			foreach (var node in nodeAll)
 			{
 				AddNode(node);
 			}
@@ -346,6 +351,8 @@ namespace ARPG.BehaviourTree
 				go = System.Array.Find(GameObject.FindGameObjectsWithTag(tagName), (obj) => { return obj.name == objName; });
 			}
 
+			if (go == null)
+				return null;
 			return GetObjectFromObject<T>(go,pathName);
 		}
 

@@ -15,9 +15,10 @@ namespace ARPG.AnimationSupport.Function
 			var player = GameObject.FindGameObjectWithTag("Player");
 			if(player == null){
 				Debug.Log("Player is null");
+				// No one to damage: the weapon list stays unbuilt, so Send does nothing.
+				return;
 			}
 			
-			// A missing Player is logged, but the next line still dereferences it.
 			targetPlayer = player.GetComponent<AttackTarget>();
 			
 			if(targetPlayer == null){
