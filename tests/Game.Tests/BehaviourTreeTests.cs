@@ -130,7 +130,7 @@ namespace Tests
         // "!": judgeEnd, the node ends as soon as its result is settled.
         [InlineData("AllSuccess!", "SS", "S")]
         [InlineData("AllSuccess!", "SR", "R")]
-        [InlineData("AllFailure!", "FF", "S")]
+        [InlineData("OneFailure!", "SS", "F")]
         public void CompositesCombineTheirChildrensResults(string composite, string children, string expected)
         {
             Node node = composite == "Sequence" ? new Sequence() : composite == "Selector" ? new Selector() : composite == "Selector_From1" ? new Selector_From1()

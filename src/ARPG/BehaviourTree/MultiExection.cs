@@ -86,10 +86,10 @@ namespace ARPG.BehaviourTree
 					}
 				}
 
-				// 全て成功・全て失敗は、実行中の子が無ければ確定する
-				if (!isRunning && (data.multiType == MultiType.AllSuccess || data.multiType == MultiType.AllFailure))
+				// 実行中の子が無ければ判定は確定する（全て成功・全て失敗は成立、一つでも成功・一つでも失敗は不成立）
+				if (!isRunning)
 				{
-					return TypeStatus.Success;
+					return (data.multiType == MultiType.AllSuccess || data.multiType == MultiType.AllFailure) ? TypeStatus.Success : TypeStatus.Failure;
 				}
 				return	TypeStatus.Running;
 			}
