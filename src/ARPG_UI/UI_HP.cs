@@ -76,8 +76,6 @@ namespace ARPG_UI
         /// <returns>The state now.</returns>
         State _GetStateNow()
         {
-            State state = State.G;
-
             // Any other hpState value falls back to G.
             switch (playerManager.hpState)
             {
@@ -89,7 +87,7 @@ namespace ARPG_UI
                     return State.R;
             }
 
-            return state;
+            return State.G;
         }
         void Update()
         {
