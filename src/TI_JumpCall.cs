@@ -18,7 +18,7 @@ public class TI_JumpCall : MonoBehaviour
     {
         InputManager input = Finder.GetManager<InputManager>();
         Animator animator = playerControler.GetComponent<Animator>();
-        var __rigidbody2D = playerControler.GetComponent<Rigidbody2D>();
+        var rigidbody2D = playerControler.GetComponent<Rigidbody2D>();
 
         while (!playerControler.GetComponent<GroundChecker>().isGround)
         {
@@ -42,7 +42,7 @@ public class TI_JumpCall : MonoBehaviour
         }
 
         // Waits for the jump apex, when upward velocity turns negative.
-        while (__rigidbody2D.velocity.y >= 0.0f)
+        while (rigidbody2D.velocity.y >= 0.0f)
         {
             yield return null;
         }
@@ -81,7 +81,7 @@ public class TI_JumpCall : MonoBehaviour
         input.binder.BindButton("Jump");
         { yield return new WaitForSeconds(0.2f); }
 
-        if (__rigidbody2D.velocity.y > 0.1f)
+        if (rigidbody2D.velocity.y > 0.1f)
         {
             IntegrationTest.Fail(gameObject);
         }

@@ -8,9 +8,8 @@ public class Test_GroundChecker : MonoBehaviour
     public GroundChecker groundChecker;
 
     void OnGUI(){
-        var tar = groundChecker;
-        GUILayout.Label("isGround: " + tar.isGround);
-        GUILayout.Label("isGlide : " + tar.isGlide);
+        GUILayout.Label("isGround: " + groundChecker.isGround);
+        GUILayout.Label("isGlide : " + groundChecker.isGlide);
         
     }
 }
