@@ -58,7 +58,7 @@ public class TrackRail : MonoBehaviour
         for (int i = 0; i < arrayChildren.Length; i++)
         {
             var posLeftCandidate = arrayChildren[i].position;
-            var posRightCandpidate = arrayChildren[arrayChildren.Length - i - 1].position;
+            var posRightCandidate = arrayChildren[arrayChildren.Length - i - 1].position;
 
             if (posLeftCandidate.x <= x)
             {
@@ -66,10 +66,10 @@ public class TrackRail : MonoBehaviour
                 posLeft = posLeftCandidate;
             }
 
-            if (x < posRightCandpidate.x)
+            if (x < posRightCandidate.x)
             {
                 foundRight = true;
-                posRight = posRightCandpidate;
+                posRight = posRightCandidate;
             }
         }
 

@@ -235,10 +235,10 @@ public class UI_Configuration : MonoBehaviour
 
         // 入れ替わるキー値
         string tag = System.Enum.GetNames(typeof(InputValue))[_indexKeyCode];
-        var arrayKeyCode2 = _dictionaryKeycode[tag];
+        var arrayKeyCodeSelected = _dictionaryKeycode[tag];
 
         // The new key goes into the selected slot, then the redraw clears the selection.
-        arrayKeyCode2[_indexConfigurationButton] = keycodeBuf;
+        arrayKeyCodeSelected[_indexConfigurationButton] = keycodeBuf;
         // 表示を更新
         _UpdateIndexKeycode();
     }

@@ -4,11 +4,11 @@ namespace ARPG_Extension
 {
 	public static class ARPG_Extension
 	{
-		public static bool IsStatePlaying(this Animator anim, int state = 0)
+		public static bool IsStatePlaying(this Animator anim, int layer = 0)
 		{
 			// True while the current state of the layer has not completed one pass; looping states
 			// return false after the first loop.
-			return anim.GetCurrentAnimatorStateInfo(state).normalizedTime < 1f;
+			return anim.GetCurrentAnimatorStateInfo(layer).normalizedTime < 1f;
 		}
 
 		public static GameObject FindChild(this GameObject obj, string inPath)
