@@ -62,8 +62,8 @@ public class TI_Dead : MonoBehaviour {
 		}
 		input.binder.bindAxis = false;
 		yield return new WaitForSeconds (0.5f);
-		// The axis is bound a second time so that no leftover direction mixes with the attack
-		// press.
+		// The axis binding is switched off a second time so that no leftover direction mixes with
+		// the attack press.
 		input.binder.bindAxis = false;
 		HammerAction hammerAction = playerControler.GetComponent<HammerAction>();
 		input.binder.BindButton("Attack");

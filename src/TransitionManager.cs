@@ -2,12 +2,12 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Loads the "Transition" UI scene once and forwards fade and loading calls to it; those calls
+/// need setup to be finished.
+/// </summary>
 public class TransitionManager : ManagerBase
 {
-    /// <summary>
-    /// Loads the "Transition" UI scene once and forwards fade and loading calls to it; those calls
-    /// need setup to be finished.
-    /// </summary>
     private ARPG_UI.UI_Transition _uiTrasition;
     public ARPG_UI.UI_Transition uiTrasition
     {
