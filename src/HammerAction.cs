@@ -96,8 +96,7 @@ public class HammerAction : MonoBehaviour {
 		bool doResume = false;
 		bool isCurrentAttack = animator.GetCurrentAnimatorStateInfo(0).IsName("labiane_attack1");
         bool isCurrentAttackJump = animator.GetCurrentAnimatorStateInfo(0).IsName("labiane_jump_attack");
-        // The swing ends when the body leaves both attack states, or on damage or death, which is
-        // what the tests check.
+        // The swing ends when the body leaves both attack states, or on damage or death.
         if (!isCurrentAttack && !isCurrentAttackJump) {
 			doResume = true;
 		}

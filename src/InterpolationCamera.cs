@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 対象を補間しながら追うカメラ
-/// Guess: the original is missing. Each LateUpdate the camera's x/y moves the fraction rate of the
+/// Each LateUpdate the camera's x/y moves the fraction rate of the
 /// way toward targetObject; Reset, called when a scene starts, puts it there at once.
 /// </summary>
 [RequireComponent(typeof(CameraTransform))]

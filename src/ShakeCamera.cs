@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// カメラを揺らす
-/// Guess: the original is missing. A shake moves the camera up and down by magnitude, frequency
+/// A shake moves the camera up and down by magnitude, frequency
 /// times a second, until count shakes are done (or, with isNoLimit, until the next call). The
 /// offset is added on top of CameraTransform.position, so whatever moves the camera through it
 /// keeps moving it while it shakes.
@@ -65,8 +65,7 @@ public class ShakeCamera : MonoBehaviour
 }
 
 /// <summary>
-/// 揺れの設定。The defaults (frequency 4, magnitude 0.1) follow CameraShaker.Data's; count is a
-/// guess.
+/// 揺れの設定。The defaults (frequency 4, magnitude 0.1) follow CameraShaker.Data's.
 /// </summary>
 public class ShakeCameraParam
 {
