@@ -50,7 +50,6 @@ public class InputManager : ManagerBase {
         // Any connected controller selects the XBox layout; the controller's name is not used.
         if(joysticks.Length > 0)
         {
-            var joyName = joysticks[0];
             this.arrayAxisSetting = this.XBoxAxisSetting;
         }
         this.StartCoroutine(this._ExecCoroutine_Setup());
@@ -145,8 +144,8 @@ public class InputManager : ManagerBase {
         int index = (int)axis;
         var labels = this.arrayAxisSetting[index];
         float maxVal = 0f;
-        var counst = labels.Length;
-        for (int i = 0; i < counst; i++)
+        var count = labels.Length;
+        for (int i = 0; i < count; i++)
         {
             // The last listed axis past the dead zone wins, not the largest.
             float val = this.GetPrimitiveRaw(labels[i]);
