@@ -71,11 +71,11 @@ public class SinkAction : MonoBehaviour, IPausable
 	private void _State_Sink()
 	{
 		// Sink distance this physics step; sinkSpeed 2 at a 0.02 s step moves 0.04 units.
-		float loopRate = Time.deltaTime * this.sinkSpeed;
+		float sinkY = Time.deltaTime * this.sinkSpeed;
 
 		// Sinking only advances while grounded, but the death check below still runs every step.
 		if (groundChecker.isGround){
-			this._PositionUpdate_Sink(loopRate);
+			this._PositionUpdate_Sink(sinkY);
 		}
 
 		// After death the state never leaves Dead, so this block runs once.
@@ -97,17 +97,17 @@ public class SinkAction : MonoBehaviour, IPausable
 	{
 		// Resuming is driven by horizontal velocity; with isLeftResume, only leftward movement
 		// lifts the character back out.
-		float sinkX = targetRigidbody2D.velocity.x * resumeRate * Time.deltaTime;
+		float resumeY = targetRigidbody2D.velocity.x * resumeRate * Time.deltaTime;
 
 		if (isLeftResume){
-			sinkX *= -1f;
+			resumeY *= -1f;
 		}
 		// Zero or wrong-direction movement leaves the depth unchanged this step.
-		if (sinkX <= 0){
+		if (resumeY <= 0){
 			return;
 		}
 
-		if (this._PositionUpdate_Resume(sinkX)){
+		if (this._PositionUpdate_Resume(resumeY)){
 			_state = State.Idle;
 			return;
 		}
@@ -127,10 +127,10 @@ public class SinkAction : MonoBehaviour, IPausable
 		this.targetObject.transform.Translate(Vector3.down * sinkY);
 	}
 
-	private bool _PositionUpdate_Resume(float sinkY)
+	private bool _PositionUpdate_Resume(float resumeY)
 	{
-		this.targetObject.transform.Translate(Vector3.up * sinkY);
-		this.groundObject.transform.Translate(Vector3.down * sinkY);
+		this.targetObject.transform.Translate(Vector3.up * resumeY);
+		this.groundObject.transform.Translate(Vector3.down * resumeY);
 
 		// Once the ground point passes its start, it is clamped back and resuming ends.
 		if (_initialY > groundObject.transform.localPosition.y){
