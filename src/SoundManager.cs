@@ -182,10 +182,9 @@ public class SoundManager : ManagerBase
             bool isExec = false;
 
             //あるかどうか調査する
-            var array = arrayArrayAudioSource[(int)type];
-            for (int i = 0; i < array.Length; ++i)
+            for (int i = 0; i < arrayAudioSource.Length; ++i)
             {
-                if (array[i].isUsing && array[i].source.clip.name == audioClip.name)
+                if (arrayAudioSource[i].isUsing && arrayAudioSource[i].source.clip.name == audioClip.name)
                 {
                     if (arrayAudioSource[i].fadeType == SOUND_FADE.OUT)
                     {
@@ -353,13 +352,13 @@ public class SoundManager : ManagerBase
 
             arrayAudioSouce[i].soundPastTime += Time.deltaTime;
 
-            var flag = false;
+            var dispose = false;
             //再生終了検知
             if (arrayAudioSouce[i].isEndFunc != null)
             {
                 if (arrayAudioSouce[i].isEndFunc())
                 {
-                    flag = true;
+                    dispose = true;
                 }
             }
 
@@ -367,7 +366,7 @@ public class SoundManager : ManagerBase
             // time starts after a play delay.
             if (arrayAudioSouce[i].source.loop == false && arrayAudioSouce[i].source.clip.length < arrayAudioSouce[i].soundPastTime)
             {
-                flag = true;
+                dispose = true;
             }
 
             if (arrayAudioSouce[i].fadeType != SOUND_FADE.NONE)
@@ -386,14 +385,14 @@ public class SoundManager : ManagerBase
                     // A finished fade-out frees the slot; a finished fade-in just stops fading.
                     if (arrayAudioSouce[i].fadeType == SOUND_FADE.OUT)
                     {
-                        flag = true;
+                        dispose = true;
                     }
 
                     arrayAudioSouce[i].fadeType = SOUND_FADE.NONE;
                 }
             }
 
-            if (flag)
+            if (dispose)
             {
                 _DisposeSound(type, i);
             }
