@@ -67,11 +67,11 @@ public class MoveRestriction : RestrictionBase
     public bool InpasiblePermit(float speed)
     {
         if(arrayMoveInpasible != null)
-        foreach(var i in arrayMoveInpasible)
+        foreach(var moveInpassible in arrayMoveInpasible)
         {
-            if(!i.enabled) continue;
+            if(!moveInpassible.enabled) continue;
 
-            if(i.Inpassible(speed)) { return false; }
+            if(moveInpassible.Inpassible(speed)) { return false; }
         }
         
         return true;

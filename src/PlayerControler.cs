@@ -112,8 +112,8 @@ public class PlayerControler : MonoBehaviour
 
     private void _UpdateMove()
     {
-        var input = this.input.GetAxisRaw(TypeAxis.Horizontal);
-        _moveAction.Move(input * moveSpeed);
+        var horizontal = input.GetAxisRaw(TypeAxis.Horizontal);
+        _moveAction.Move(horizontal * moveSpeed);
     }
 
     private void _UpdateSit()

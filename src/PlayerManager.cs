@@ -148,13 +148,13 @@ public class PlayerManager : ManagerBase {
 
     void _Reset()
     {
-        var obj = GameObject.FindGameObjectWithTag("Player");
+        var playerObject = GameObject.FindGameObjectWithTag("Player");
         // With no tagged player, setup never finishes, because endNewSceneSetup stays false.
-        if (obj == null)
+        if (playerObject == null)
         {
             return;
         }
-        this._playerControler = obj.GetComponent<PlayerControler>();
+        this._playerControler = playerObject.GetComponent<PlayerControler>();
         this._deadAction = this._playerControler.GetComponent<DeadAction>();
         this._damagedAction = this._playerControler.GetComponent<DamagedAction>();
         this._bindedAction = this._playerControler.GetComponent<BindedAction>();

@@ -105,7 +105,7 @@ public class SaveData : ISerializationCallbackReceiver
             // name.
             _keycodeArray = new ButtonsData[_dictionaryKeyCode.Count()];
             foreach (var kv in _dictionaryKeyCode) {
-                int index = System.Array.FindIndex(keycodeTarget, (sr) => sr == kv.Key);
+                int index = System.Array.FindIndex(keycodeTarget, (name) => name == kv.Key);
                 if (index < -1 || _keycodeArray.Length <= index) {
                     continue;
                 }

@@ -231,12 +231,12 @@ public class SmallKagimushi : MonoBehaviour
 
     void FixedUpdate()
     {
-        bool tmp = _isPlayerTouching;
+        bool wasPlayerTouching = _isPlayerTouching;
 
         // Contact is checked in FixedUpdate; any change restarts movement from a fresh target.
         _isPlayerTouching = Physics2D.IsTouching(_playerBody, _playerSearchArea);
 
-        if(tmp != _isPlayerTouching)
+        if(wasPlayerTouching != _isPlayerTouching)
         {
             if(_coroutine != null)
             {
