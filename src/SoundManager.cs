@@ -81,7 +81,7 @@ public class SoundManager : ManagerBase
             for (int j = 0; j < arrayAudioSource.Length; ++j)
             {
                 // AudioSource を、このスクリプトをアタッチしたゲームオブジェクトに追加する
-                arrayAudioSource[j].source = base.gameObject.AddComponent<AudioSource>();
+                arrayAudioSource[j].source = gameObject.AddComponent<AudioSource>();
                 // 上の行で作成したコンポーネントを取り出しているだけ
                 // AudioSource.outputAudioMixerGroup プロパティでAudioMixerGroup で設定していたグループのどれに属するのか指定
 
