@@ -24,7 +24,7 @@ public class Boot : MonoBehaviour
         // loaded first.
         if (Finder.GetManager<AllManager>() == null)
         {
-            StartCoroutine(_ExecCoroutine_GameOver());
+            StartCoroutine(_ExecCoroutine_LoadResident());
         }
         else
         {
@@ -41,7 +41,7 @@ public class Boot : MonoBehaviour
     {
     }
 
-    private IEnumerator _ExecCoroutine_GameOver()
+    private IEnumerator _ExecCoroutine_LoadResident()
     {
         yield return StartCoroutine(StageDict.ExecCoroutine_LoadNewScene("Resident"));
 
