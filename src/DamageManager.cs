@@ -84,7 +84,7 @@ public class DamageManager : ManagerBase
     public Weapon MustDie()
     {
         // Throws if no object is tagged "Player" or it has no AttackTarget.
-        var weapon = GameObject.FindGameObjectWithTag("Player").GetComponent<AttackTarget>();
+        var attackTarget = GameObject.FindGameObjectWithTag("Player").GetComponent<AttackTarget>();
         var attackParameter = new AttackParameter();
         attackParameter.mustDie = true;
 
@@ -96,7 +96,7 @@ public class DamageManager : ManagerBase
 
         // The hit is applied one frame later, so the caller receives the weapon before damage is
         // calculated.
-        this.StartCoroutine(this._ExecCoroutine_MustDie(weapon, newWeapon));
+        this.StartCoroutine(this._ExecCoroutine_MustDie(attackTarget, newWeapon));
 
         return newWeapon;
     }
