@@ -6,17 +6,17 @@ public class AllManager : MonoBehaviour
 
     public void NotifyNewSceneStart()
     {
-        foreach (var newSceneBinder in _arrayManager)
+        foreach (var manager in _arrayManager)
         {
-            newSceneBinder.ExecNewSceneStart();
+            manager.ExecNewSceneStart();
         }
     }
 
     public void NotifyBeforeLoadScene()
     {
-        foreach (var newSceneBinder in _arrayManager)
+        foreach (var manager in _arrayManager)
         {
-            newSceneBinder.ExecBeforeLoadScene();
+            manager.ExecBeforeLoadScene();
         }
     }
 

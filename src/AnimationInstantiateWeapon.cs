@@ -17,10 +17,10 @@ public class AnimationInstantiateWeapon : MonoBehaviour
         if (targetPosition == null) {
             return;
         }
-        var instantiate = GameObject.Instantiate(targetPosition.effect);
+        var newEffect = GameObject.Instantiate(targetPosition.effect);
         // WeaponEffect makes the copy destroy itself once its particles stop.
-        instantiate.gameObject.AddComponent<WeaponEffect>();
-        instantiate.transform.parent = transform;
-        instantiate.transform.position = targetPosition.transform.position;
+        newEffect.gameObject.AddComponent<WeaponEffect>();
+        newEffect.transform.parent = transform;
+        newEffect.transform.position = targetPosition.transform.position;
     }
 }

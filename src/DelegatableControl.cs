@@ -35,13 +35,13 @@ public class DelegatableControl : MonoBehaviour
     {
         get
         {
-            bool rt = true;
+            bool result = true;
 
             if (hammerAction != null)
             {
                 if (hammerAction.isAttacking)
                 {
-                    rt = false;
+                    result = false;
                 }
             }
 
@@ -49,11 +49,11 @@ public class DelegatableControl : MonoBehaviour
             {
                 if (shootAction.isShooting)
                 {
-                    rt = false;
+                    result = false;
                 }
             }
 
-            return rt;
+            return result;
         }
     }
     public HammerAction hammerAction { get; private set; }

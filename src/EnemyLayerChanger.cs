@@ -29,14 +29,14 @@ public class EnemyLayerChanger : MonoBehaviour
         offbodyTimer = inTime;
     }
 
-    void _Layer2Layer(int layerA, int layerB)
+    void _Layer2Layer(int fromLayer, int toLayer)
     {
         var objList = Finder.GetMyAllObject(gameObject);
         foreach (var t in objList)
         {
-            if (t.layer == layerA)
+            if (t.layer == fromLayer)
             {
-                t.layer = layerB;
+                t.layer = toLayer;
             }
         }
     }

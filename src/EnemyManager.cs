@@ -44,8 +44,8 @@ public class EnemyManager : ManagerBase
             {
                 return;
             }
-            var counst = this.listCollider.Count;
-            for (int i = 0; i < counst; i++)
+            var count = this.listCollider.Count;
+            for (int i = 0; i < count; i++)
             {
                 var target = this.listCollider[i];
                 if (target.IsTouching(inCollider))
@@ -115,8 +115,8 @@ public class EnemyManager : ManagerBase
         }
         // The manager follows the camera, so myCollider acts as the camera's wake-up area.
         this.transform.position = this._camera.transform.position;
-        var counst = this.listCheckTarget.Count;
-        for(int i = 0; i < counst; i++)
+        var count = this.listCheckTarget.Count;
+        for(int i = 0; i < count; i++)
         {
             var target = this.listCheckTarget[i];
             target.Update(this.myCollider);
