@@ -27,7 +27,7 @@ public class CameraFollowMask : MonoBehaviour
         _maskTexture.Apply();
 
         //初期化
-        _material = Instantiate(material) as Material;
+        _material = Instantiate(material);
         // Quad size in world units, centred on the object.
         float xSize = 5.32f;
         float ySize = 2.76f;

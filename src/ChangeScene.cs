@@ -30,7 +30,7 @@ public class ChangeScene : MonoBehaviour
     {
         // Both the manager and the player must exist, or the trigger does nothing and stays
         // active.
-        var sequenceManager = Finder.GetManager<SequenceManager>() as SequenceManager;
+        var sequenceManager = Finder.GetManager<SequenceManager>();
         var playerControler = _playerControler;
 
         if (sequenceManager == null) return;

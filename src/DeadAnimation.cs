@@ -43,7 +43,7 @@ public class DeadAnimation : MonoBehaviour {
 
 		if (this.effect != null){
 			// Built once and kept hidden so activating it at death costs no instantiation.
-			this.effectInst = Instantiate(this.effect) as GameObject;
+			this.effectInst = Instantiate(this.effect);
 			this.effectInstAnim = this.effectInst.GetComponent<Animator>();
 			this.effectInstParticle = this.effectInst.GetComponent<ParticleSystem>();
 			this.effectInst.transform.parent = this.transform;
