@@ -12,7 +12,6 @@ public static class Finder
     {
         var targetTransform = inBehaviour.transform;
 
-        var targetName =  inBehaviour.name;
         var target = targetTransform.gameObject.GetComponent<T>();
 
         // Walks up from this object through each parent and returns the first T found, or null at

@@ -71,8 +71,7 @@ public class GroundPoint : MonoBehaviour {
         var rayStart = (Vector3)pos + transform.position;
         // Cast runs lineSize straight down from each offset, in world space, ignoring rotation.
         var rayEnd = (Vector3)pos + Vector3.down * lineSize + transform.position;
-            var hit = Physics2D.Linecast(rayStart, rayEnd, _groundLayer);
-        return hit;
+        return Physics2D.Linecast(rayStart, rayEnd, _groundLayer);
     }
 
     public bool IsAllGlideGround()
