@@ -168,11 +168,11 @@ public class Arrow : MonoBehaviour , IPausable
     {
         yield return new WaitForSeconds(0.2f);
 
-        AnimatorStateInfo check;
+        AnimatorStateInfo stateInfo;
         do{
             yield return null;
-            check = animator.GetCurrentAnimatorStateInfo(0);
-        }while(check.normalizedTime < 1.0f);
+            stateInfo = animator.GetCurrentAnimatorStateInfo(0);
+        }while(stateInfo.normalizedTime < 1.0f);
 
         Destroy(gameObject);
     }

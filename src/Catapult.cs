@@ -35,8 +35,8 @@ public class Catapult : MonoBehaviour
     /// Fires every queued param once, then empties the queue.
     /// </summary>
     public void Catapult_Fire(){
-        foreach(var t in bulletList){
-            Fire(t);
+        foreach(var param in bulletList){
+            Fire(param);
         }
         bulletList.Clear();
     }

@@ -32,11 +32,11 @@ public class EnemyLayerChanger : MonoBehaviour
     void _Layer2Layer(int fromLayer, int toLayer)
     {
         var objList = Finder.GetMyAllObject(gameObject);
-        foreach (var t in objList)
+        foreach (var obj in objList)
         {
-            if (t.layer == fromLayer)
+            if (obj.layer == fromLayer)
             {
-                t.layer = toLayer;
+                obj.layer = toLayer;
             }
         }
     }

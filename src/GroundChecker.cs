@@ -137,8 +137,8 @@ public class GroundChecker : MonoBehaviour
             return;
         }
 
-        foreach(var t in _groundPoint.GetAllRaycast()){
-            _listRayCastHit2D_Now.Add(t);
+        foreach(var hit in _groundPoint.GetAllRaycast()){
+            _listRayCastHit2D_Now.Add(hit);
         }
 
         //ソート
@@ -194,8 +194,8 @@ public class GroundChecker : MonoBehaviour
                 // レイキャストは受け取ったが
                 // 斜めのオブジェクト判定なら滑空にする
                 calcState = State.Glide;
-                foreach(var t in _listRayCastHit2D_Now){
-                    var angle = Vector2.Angle(t.normal,Vector2.up);
+                foreach(var hit in _listRayCastHit2D_Now){
+                    var angle = Vector2.Angle(hit.normal,Vector2.up);
                     if(angle < limitAngleForGround){
                         calcState = State.Foothold;
 
