@@ -13,7 +13,7 @@ public class Boot : MonoBehaviour
     private static void OnRuntimeMethodLoad()
     {
         // Runs once when the game loads, before any scene objects, and sets a fixed windowed size.
-        Screen.SetResolution(1064, 552, false);
+        Screen.SetResolution(StaticValue.SCREEN_WIDTH, StaticValue.SCREEN_HEIGHT, false);
     }
 
     private void Start()

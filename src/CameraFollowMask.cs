@@ -29,8 +29,8 @@ public class CameraFollowMask : MonoBehaviour
         //初期化
         _material = Instantiate(material);
         // Quad size in world units, centred on the object.
-        float xSize = 5.32f;
-        float ySize = 2.76f;
+        float xSize = StaticValue.worldWidth;
+        float ySize = StaticValue.worldHeight;
         float xMin = -xSize/2f;
         float xMax =  xSize/2f;
         float yMin = -ySize/2f;
