@@ -13,7 +13,7 @@ public class Boot : MonoBehaviour
     private static void OnRuntimeMethodLoad()
     {
         // Runs once when the game loads, before any scene objects, and sets a fixed windowed size.
-        Screen.SetResolution(1064, 552, false);
+        Screen.SetResolution(StaticValue.SCREEN_WIDTH, StaticValue.SCREEN_HEIGHT, false);
     }
 
     private void Start()
@@ -24,7 +24,7 @@ public class Boot : MonoBehaviour
         // loaded first.
         if (Finder.GetManager<AllManager>() == null)
         {
-            StartCoroutine(_ExecCoroutine_GameOver());
+            StartCoroutine(_ExecCoroutine_LoadResident());
         }
         else
         {
@@ -41,7 +41,7 @@ public class Boot : MonoBehaviour
     {
     }
 
-    private IEnumerator _ExecCoroutine_GameOver()
+    private IEnumerator _ExecCoroutine_LoadResident()
     {
         yield return StartCoroutine(StageDict.ExecCoroutine_LoadNewScene("Resident"));
 

@@ -27,10 +27,10 @@ public class CameraFollowMask : MonoBehaviour
         _maskTexture.Apply();
 
         //初期化
-        _material = Instantiate(material) as Material;
+        _material = Instantiate(material);
         // Quad size in world units, centred on the object.
-        float xSize = 5.32f;
-        float ySize = 2.76f;
+        float xSize = StaticValue.worldWidth;
+        float ySize = StaticValue.worldHeight;
         float xMin = -xSize/2f;
         float xMax =  xSize/2f;
         float yMin = -ySize/2f;
