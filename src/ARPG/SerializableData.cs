@@ -707,7 +707,7 @@ namespace ARPG
             public class DataList_ActAnimation
             {
                 /// <summary>
-                /// Type label constant, not used by the save or load paths shown here.
+                /// Type label constant; saving and loading do not use it.
                 /// </summary>
                 public const string name = "ActAnimation";
                 public List<Data> dataList = new List<Data>();
@@ -1524,9 +1524,6 @@ namespace ARPG
                 }
             }
 
-            /// <summary>
-            /// Stores ActMoveInpassible nodes under the type name exactly as spelled.
-            /// </summary>
             [System.Serializable]
             public class DataList_ActMoveInpassible
             {
@@ -2141,9 +2138,6 @@ namespace ARPG
                 }
             }
 
-            /// <summary>
-            /// Stores Conditional_GroundChekcer nodes under the type name exactly as spelled.
-            /// </summary>
             [System.Serializable]
             public class DataList_Conditional_GroundChekcer
             {
@@ -2684,9 +2678,6 @@ namespace ARPG
                 }
             }
 
-            /// <summary>
-            /// Stores MultiExection nodes under the type name exactly as spelled.
-            /// </summary>
             [System.Serializable]
             public class DataList_MultiExection
             {

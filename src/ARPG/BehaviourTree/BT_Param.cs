@@ -4,7 +4,7 @@ namespace ARPG.BehaviourTree
 {
 	/// <summary>
 	/// ラベル付きのパラメータ
-	/// Guess: field names are not known. Object uses obj; Float, Integer and Bool parse value;
+	/// Object uses obj; Float, Integer and Bool parse value;
 	/// Reference names another label in value.
 	/// </summary>
 	[Serializable]

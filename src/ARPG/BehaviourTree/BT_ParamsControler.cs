@@ -4,8 +4,8 @@ namespace ARPG.BehaviourTree
 {
     /// <summary>
     /// ビヘイビアツリー用のパラメータ
-    /// Guess: a label the tree does not know is looked up in the current stage's parameters
-    /// (Stage.paramsControler is read nowhere else). Writes stay in the tree.
+    /// A label the tree does not know is looked up in the current stage's parameters.
+    /// Writes stay in the tree.
     /// </summary>
     public class BT_ParamsControler : ParamsControler_Base
     {

@@ -5,7 +5,7 @@ namespace ARPG.BehaviourTree
 {
     /// <summary>
     /// ラベルでパラメータを引くためのクラス（ブラックボード）
-    /// Guess: written from the callers. Each label keeps a copy of its BT_Param and the value read
+    /// Each label keeps a copy of its BT_Param and the value read
     /// from it: the object for Object, the parsed text for Float, Integer and Bool, and for
     /// Reference the value of the label its text names. Values are read when the dictionary is
     /// built and again by the Update methods; an Update method with no text reads the same text

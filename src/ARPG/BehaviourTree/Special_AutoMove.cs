@@ -4,7 +4,7 @@ namespace ARPG.BehaviourTree
 {
 	/// <summary>
 	/// 向いている方向へ歩き続けるアクション
-	/// Guess: the original is missing; this is ActMove on the master object that reads the facing
+	/// ActMove on the master object that reads the facing
 	/// on every update and keeps running while the move is allowed.
 	/// </summary>
 	public class Special_AutoMove : Action

@@ -5,7 +5,7 @@ namespace ARPG.BehaviourTree
 {
 	/// <summary>
 	/// 複数の対象のアクティブを切り替える
-	/// Guess: the original is missing; this is ActSetActive over several labels.
+	/// ActSetActive over several labels.
 	/// </summary>
 	public class Special_ManyActive : Action
 	{

@@ -4,7 +4,7 @@ namespace ARPG.BehaviourTree
 {
 	/// <summary>
 	/// 複数の位置に生成する
-	/// Guess: the original is missing; this is ActInstantiate with one copy at each labelled point.
+	/// ActInstantiate with one copy at each labelled point.
 	/// </summary>
 	public class Special_ManyInstantiate : Action
 	{

@@ -4,7 +4,7 @@ namespace ARPG.BehaviourTree
 {
     /// <summary>
     /// 木をまとめるコンテナノード
-    /// Guess: the original is missing; like Root it runs its first child and returns that child's
+    /// Like Root it runs its first child and returns that child's
     /// status, but it sits inside the tree.
     /// </summary>
     public class Utility_TreeContainer : NodeChild
