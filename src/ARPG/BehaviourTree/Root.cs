@@ -29,9 +29,9 @@ namespace ARPG.BehaviourTree
         /// <returns>表示名</returns>
         public override string GetDispText()
         {
-            string troe = base.GetDispText();
-            troe += "root\n";
-            return troe;
+            string strResult = base.GetDispText();
+            strResult += "root\n";
+            return strResult;
         }
         
         /// <summary>

@@ -41,11 +41,11 @@ namespace ARPG.BehaviourTree
 
         public override string GetDispText()
         {
-            string troe = base.GetDispText();
-            troe += "power: " + data.power + "\n";
-            troe += "nameAnime: " + data.nameAnime + "\n";
+            string strResult = base.GetDispText();
+            strResult += "power: " + data.power + "\n";
+            strResult += "nameAnime: " + data.nameAnime + "\n";
 
-            return troe;
+            return strResult;
         }
 
         protected override void OnInitialize()
