@@ -36,8 +36,7 @@ namespace ARPG.BehaviourTree
 
 		public override string GetDispText()
 		{
-			string strResult  = base.GetDispText();
-			return strResult;
+			return base.GetDispText();
 		}
 
 		protected override void OnStart()

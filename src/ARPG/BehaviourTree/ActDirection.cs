@@ -33,9 +33,7 @@ namespace ARPG.BehaviourTree
 
 		public override string GetDispText()
 		{
-			string	str = base.GetDispText();
-
-			return	str;
+			return	base.GetDispText();
 		}
 
 		protected override TypeStatus OnUpdate()

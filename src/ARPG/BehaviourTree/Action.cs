@@ -15,9 +15,7 @@ namespace ARPG.BehaviourTree
 		
 		public override string GetDispText()
 		{
-			var text =  base.GetDispText();
-			
-			return text;
+			return base.GetDispText();
 		}
 	}
 }

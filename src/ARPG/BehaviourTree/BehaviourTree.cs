@@ -58,8 +58,7 @@ namespace ARPG.BehaviourTree
         /// </summary>
         public void Renumbering()
         {
-            int count = 0;
-            _Renumbering(nodeRoot, count);
+            _Renumbering(nodeRoot, 0);
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace ARPG.BehaviourTree
             listHierarchyNode = new List<HierarchyNode>();
             serializableData = new SerializableData();
 
-            int currentIndex = 0;
-            _CreateNode(currentIndex, nodeRoot);
+            _CreateNode(0, nodeRoot);
         }
 
         /// <summary>
@@ -135,12 +133,7 @@ namespace ARPG.BehaviourTree
             {
                 var node = dictIndex2Node[hierarchyNode.index];
                 node.SetAllNode(
-                    hierarchyNode.children.Select(
-                    index => {
-                        var node2 = dictIndex2Node[index];
-                            return node2;
-                        }
-                    ));
+                    hierarchyNode.children.Select(index => dictIndex2Node[index]));
 
                 // The root is recognised by serial index 0, so renumbering must keep the root at
                 // 0.

@@ -33,8 +33,7 @@ namespace ARPG.BehaviourTree
         /// </summary>
         public override string GetDispText()
         {
-            var text = base.GetDispText();
-            return text;
+            return base.GetDispText();
         }
     }
 }

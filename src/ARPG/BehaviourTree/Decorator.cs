@@ -49,8 +49,7 @@ namespace ARPG.BehaviourTree
 
 		public override string GetDispText()
 		{
-			var strResult = base.GetDispText();
-			return strResult;
+			return base.GetDispText();
 		}
 	}
 }

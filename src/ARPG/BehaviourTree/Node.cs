@@ -61,17 +61,16 @@ namespace ARPG.BehaviourTree
 		/// </summary>
 		public void JointNode(Node node)
 		{
-			var oldNode = node;
 			// Iterates over a copy because Detach removes items from children while the loop runs.
 			var duplNode = this.children.ToArray();
 
 			foreach (var n in duplNode)
 			{
 				n.Detach();
-				oldNode.AddNode(n);
+				node.AddNode(n);
 			}
 
-			this.AddNode(oldNode);
+			this.AddNode(node);
 		}
 		/// <summary>
 		/// Inserts the given node between this node and its parent. Throws on a root node, whose
@@ -80,15 +79,14 @@ namespace ARPG.BehaviourTree
 		public void AddParentNode(Node node)
 		{
 			var originParent = this.parent;
-			var oldNode      = node;
 
 			// Must detach first; otherwise the AddNode call below would throw because this node
 			// still has a parent.
 			this.Detach      ();
 
-			originParent.AddNode(oldNode);
+			originParent.AddNode(node);
 
-			oldNode.AddNode(this);
+			node.AddNode(this);
 		}
 
 		/// <summary>
@@ -204,8 +202,7 @@ namespace ARPG.BehaviourTree
 
 		public virtual string GetDispText()
 		{
-			var strResult = "";
-			strResult = "name: "  + this.name      + "\n";
+			var strResult = "name: "  + this.name      + "\n";
 			strResult += "rect: " + this.dataGUI.rect   + "\n";
 
 			return strResult;
@@ -315,18 +312,17 @@ namespace ARPG.BehaviourTree
 		public T GetObjectFromObject<T>(GameObject inObject, string inPath = "") where T : Component
 		{
 			T tmpObject = null;
-			var targetObject = inObject;
 
 			// 子オブジェクトから取得する
 			if (!string.IsNullOrEmpty(inPath))
 			{
-				tmpObject = targetObject.FindChild<T>(inPath);
+				tmpObject = inObject.FindChild<T>(inPath);
 			}
 
 			// 親オブジェクトから取得する
 			if (tmpObject == null)
 			{
-				tmpObject = targetObject.GetComponent<T>();
+				tmpObject = inObject.GetComponent<T>();
 			}
 
 			return tmpObject;

@@ -71,9 +71,7 @@ namespace ARPG.BehaviourTree
 
 		public override string GetDispText()
 		{
-			string	str = base.GetDispText();
-
-			return	str;
+			return	base.GetDispText();
 		}
 
 		/// <summary>

@@ -71,8 +71,7 @@ namespace ARPG.BehaviourTree
 
         public override string GetDispText()
         {
-            string troe = base.GetDispText();
-            return troe;
+            return base.GetDispText();
         }
     }
 }
