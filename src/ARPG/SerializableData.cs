@@ -431,260 +431,260 @@ namespace ARPG
                 // Each GenerateAll is lazy, so nodes are built and OnAfterDataLoad runs only as
                 // this loop walks the list. Every call to this method makes a fresh set of node
                 // objects.
-                foreach (ActAnimation me in this.dataListActAnimation.GenerateAll())
+                foreach (ActAnimation node in this.dataListActAnimation.GenerateAll())
                 {
-                    dictionary.Add(me.indexSeriealized, me as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActBTObj_SetRandom me2 in this.dataListActBTObj_SetRandom.GenerateAll())
+                foreach (ActBTObj_SetRandom node in this.dataListActBTObj_SetRandom.GenerateAll())
                 {
-                    dictionary.Add(me2.indexSeriealized, me2 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActBind me3 in this.dataListActBind.GenerateAll())
+                foreach (ActBind node in this.dataListActBind.GenerateAll())
                 {
-                    dictionary.Add(me3.indexSeriealized, me3 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActBody me4 in this.dataListActBody.GenerateAll())
+                foreach (ActBody node in this.dataListActBody.GenerateAll())
                 {
-                    dictionary.Add(me4.indexSeriealized, me4 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActCatapult me5 in this.dataListActCatapult.GenerateAll())
+                foreach (ActCatapult node in this.dataListActCatapult.GenerateAll())
                 {
-                    dictionary.Add(me5.indexSeriealized, me5 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActChangeScene me6 in this.dataListActChangeScene.GenerateAll())
+                foreach (ActChangeScene node in this.dataListActChangeScene.GenerateAll())
                 {
-                    dictionary.Add(me6.indexSeriealized, me6 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActChangeSortingLayer me7 in this.dataListActChangeSortingLayer.GenerateAll())
+                foreach (ActChangeSortingLayer node in this.dataListActChangeSortingLayer.GenerateAll())
                 {
-                    dictionary.Add(me7.indexSeriealized, me7 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActCollider me8 in this.dataListActCollider.GenerateAll())
+                foreach (ActCollider node in this.dataListActCollider.GenerateAll())
                 {
-                    dictionary.Add(me8.indexSeriealized, me8 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActDamaged me9 in this.dataListActDamaged.GenerateAll())
+                foreach (ActDamaged node in this.dataListActDamaged.GenerateAll())
                 {
-                    dictionary.Add(me9.indexSeriealized, me9 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActDelegate me10 in this.dataListActDelegate.GenerateAll())
+                foreach (ActDelegate node in this.dataListActDelegate.GenerateAll())
                 {
-                    dictionary.Add(me10.indexSeriealized, me10 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActDestroy me11 in this.dataListActDestroy.GenerateAll())
+                foreach (ActDestroy node in this.dataListActDestroy.GenerateAll())
                 {
-                    dictionary.Add(me11.indexSeriealized, me11 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActDirectWeapon me12 in this.dataListActDirectWeapon.GenerateAll())
+                foreach (ActDirectWeapon node in this.dataListActDirectWeapon.GenerateAll())
                 {
-                    dictionary.Add(me12.indexSeriealized, me12 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActDirection me13 in this.dataListActDirection.GenerateAll())
+                foreach (ActDirection node in this.dataListActDirection.GenerateAll())
                 {
-                    dictionary.Add(me13.indexSeriealized, me13 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActEat me14 in this.dataListActEat.GenerateAll())
+                foreach (ActEat node in this.dataListActEat.GenerateAll())
                 {
-                    dictionary.Add(me14.indexSeriealized, me14 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActGetObject me15 in this.dataListActGetObject.GenerateAll())
+                foreach (ActGetObject node in this.dataListActGetObject.GenerateAll())
                 {
-                    dictionary.Add(me15.indexSeriealized, me15 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActGet_FromCollision me16 in this.dataListActGet_FromCollision.GenerateAll())
+                foreach (ActGet_FromCollision node in this.dataListActGet_FromCollision.GenerateAll())
                 {
-                    dictionary.Add(me16.indexSeriealized, me16 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActInputForBind me17 in this.dataListActInputForBind.GenerateAll())
+                foreach (ActInputForBind node in this.dataListActInputForBind.GenerateAll())
                 {
-                    dictionary.Add(me17.indexSeriealized, me17 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActInstantiate me18 in this.dataListActInstantiate.GenerateAll())
+                foreach (ActInstantiate node in this.dataListActInstantiate.GenerateAll())
                 {
-                    dictionary.Add(me18.indexSeriealized, me18 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActInvalidDamageFlag me19 in this.dataListActInvalidDamageFlag.GenerateAll())
+                foreach (ActInvalidDamageFlag node in this.dataListActInvalidDamageFlag.GenerateAll())
                 {
-                    dictionary.Add(me19.indexSeriealized, me19 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActJump me20 in this.dataListActJump.GenerateAll())
+                foreach (ActJump node in this.dataListActJump.GenerateAll())
                 {
-                    dictionary.Add(me20.indexSeriealized, me20 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActKinematic me21 in this.dataListActKinematic.GenerateAll())
+                foreach (ActKinematic node in this.dataListActKinematic.GenerateAll())
                 {
-                    dictionary.Add(me21.indexSeriealized, me21 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActMove me22 in this.dataListActMove.GenerateAll())
+                foreach (ActMove node in this.dataListActMove.GenerateAll())
                 {
-                    dictionary.Add(me22.indexSeriealized, me22 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActMoveInpassible me23 in this.dataListActMoveInpassible.GenerateAll())
+                foreach (ActMoveInpassible node in this.dataListActMoveInpassible.GenerateAll())
                 {
-                    dictionary.Add(me23.indexSeriealized, me23 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActMoveObject me24 in this.dataListActMoveObject.GenerateAll())
+                foreach (ActMoveObject node in this.dataListActMoveObject.GenerateAll())
                 {
-                    dictionary.Add(me24.indexSeriealized, me24 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActPlaySound me25 in this.dataListActPlaySound.GenerateAll())
+                foreach (ActPlaySound node in this.dataListActPlaySound.GenerateAll())
                 {
-                    dictionary.Add(me25.indexSeriealized, me25 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActRenderer me26 in this.dataListActRenderer.GenerateAll())
+                foreach (ActRenderer node in this.dataListActRenderer.GenerateAll())
                 {
-                    dictionary.Add(me26.indexSeriealized, me26 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActSetActive me27 in this.dataListActSetActive.GenerateAll())
+                foreach (ActSetActive node in this.dataListActSetActive.GenerateAll())
                 {
-                    dictionary.Add(me27.indexSeriealized, me27 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActSetParameter me28 in this.dataListActSetParameter.GenerateAll())
+                foreach (ActSetParameter node in this.dataListActSetParameter.GenerateAll())
                 {
-                    dictionary.Add(me28.indexSeriealized, me28 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActSetSaveFlag me29 in this.dataListActSetSaveFlag.GenerateAll())
+                foreach (ActSetSaveFlag node in this.dataListActSetSaveFlag.GenerateAll())
                 {
-                    dictionary.Add(me29.indexSeriealized, me29 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActShakeCamera me30 in this.dataListActShakeCamera.GenerateAll())
+                foreach (ActShakeCamera node in this.dataListActShakeCamera.GenerateAll())
                 {
-                    dictionary.Add(me30.indexSeriealized, me30 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActSortingLayer me31 in this.dataListActSortingLayer.GenerateAll())
+                foreach (ActSortingLayer node in this.dataListActSortingLayer.GenerateAll())
                 {
-                    dictionary.Add(me31.indexSeriealized, me31 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActSoundFadeout me32 in this.dataListActSoundFadeout.GenerateAll())
+                foreach (ActSoundFadeout node in this.dataListActSoundFadeout.GenerateAll())
                 {
-                    dictionary.Add(me32.indexSeriealized, me32 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActTimer me33 in this.dataListActTimer.GenerateAll())
+                foreach (ActTimer node in this.dataListActTimer.GenerateAll())
                 {
-                    dictionary.Add(me33.indexSeriealized, me33 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (ActUpdateValue me34 in this.dataListActUpdateValue.GenerateAll())
+                foreach (ActUpdateValue node in this.dataListActUpdateValue.GenerateAll())
                 {
-                    dictionary.Add(me34.indexSeriealized, me34 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (MultiExection me35 in this.dataListMultiExection.GenerateAll())
+                foreach (MultiExection node in this.dataListMultiExection.GenerateAll())
                 {
-                    dictionary.Add(me35.indexSeriealized, me35 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Selector me36 in this.dataListSelector.GenerateAll())
+                foreach (Selector node in this.dataListSelector.GenerateAll())
                 {
-                    dictionary.Add(me36.indexSeriealized, me36 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Selector_From1 me37 in this.dataListSelector_From1.GenerateAll())
+                foreach (Selector_From1 node in this.dataListSelector_From1.GenerateAll())
                 {
-                    dictionary.Add(me37.indexSeriealized, me37 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Sequence me38 in this.dataListSequence.GenerateAll())
+                foreach (Sequence node in this.dataListSequence.GenerateAll())
                 {
-                    dictionary.Add(me38.indexSeriealized, me38 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_AdditiveStatus me39 in this.dataListConditional_AdditiveStatus.GenerateAll())
+                foreach (Conditional_AdditiveStatus node in this.dataListConditional_AdditiveStatus.GenerateAll())
                 {
-                    dictionary.Add(me39.indexSeriealized, me39 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_AnimationName me40 in this.dataListConditional_AnimationName.GenerateAll())
+                foreach (Conditional_AnimationName node in this.dataListConditional_AnimationName.GenerateAll())
                 {
-                    dictionary.Add(me40.indexSeriealized, me40 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Collision me41 in this.dataListConditional_Collision.GenerateAll())
+                foreach (Conditional_Collision node in this.dataListConditional_Collision.GenerateAll())
                 {
-                    dictionary.Add(me41.indexSeriealized, me41 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Distance me42 in this.dataListConditional_Distance.GenerateAll())
+                foreach (Conditional_Distance node in this.dataListConditional_Distance.GenerateAll())
                 {
-                    dictionary.Add(me42.indexSeriealized, me42 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Getter me43 in this.dataListConditional_Getter.GenerateAll())
+                foreach (Conditional_Getter node in this.dataListConditional_Getter.GenerateAll())
                 {
-                    dictionary.Add(me43.indexSeriealized, me43 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_GroundChekcer me44 in this.dataListConditional_GroundChekcer.GenerateAll())
+                foreach (Conditional_GroundChekcer node in this.dataListConditional_GroundChekcer.GenerateAll())
                 {
-                    dictionary.Add(me44.indexSeriealized, me44 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_HP me45 in this.dataListConditional_HP.GenerateAll())
+                foreach (Conditional_HP node in this.dataListConditional_HP.GenerateAll())
                 {
-                    dictionary.Add(me45.indexSeriealized, me45 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Label me46 in this.dataListConditional_Label.GenerateAll())
+                foreach (Conditional_Label node in this.dataListConditional_Label.GenerateAll())
                 {
-                    dictionary.Add(me46.indexSeriealized, me46 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_ManyCollision me47 in this.dataListConditional_ManyCollision.GenerateAll())
+                foreach (Conditional_ManyCollision node in this.dataListConditional_ManyCollision.GenerateAll())
                 {
-                    dictionary.Add(me47.indexSeriealized, me47 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_NumericLabelCheck me48 in this.dataListConditional_NumericLabelCheck.GenerateAll())
+                foreach (Conditional_NumericLabelCheck node in this.dataListConditional_NumericLabelCheck.GenerateAll())
                 {
-                    dictionary.Add(me48.indexSeriealized, me48 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_ObjectDistance me49 in this.dataListConditional_ObjectDistance.GenerateAll())
+                foreach (Conditional_ObjectDistance node in this.dataListConditional_ObjectDistance.GenerateAll())
                 {
-                    dictionary.Add(me49.indexSeriealized, me49 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Random me50 in this.dataListConditional_Random.GenerateAll())
+                foreach (Conditional_Random node in this.dataListConditional_Random.GenerateAll())
                 {
-                    dictionary.Add(me50.indexSeriealized, me50 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_SaveFlag me51 in this.dataListConditional_SaveFlag.GenerateAll())
+                foreach (Conditional_SaveFlag node in this.dataListConditional_SaveFlag.GenerateAll())
                 {
-                    dictionary.Add(me51.indexSeriealized, me51 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_SimpleReturn me52 in this.dataListConditional_SimpleReturn.GenerateAll())
+                foreach (Conditional_SimpleReturn node in this.dataListConditional_SimpleReturn.GenerateAll())
                 {
-                    dictionary.Add(me52.indexSeriealized, me52 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Status me53 in this.dataListConditional_Status.GenerateAll())
+                foreach (Conditional_Status node in this.dataListConditional_Status.GenerateAll())
                 {
-                    dictionary.Add(me53.indexSeriealized, me53 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Conditional_Value me54 in this.dataListConditional_Value.GenerateAll())
+                foreach (Conditional_Value node in this.dataListConditional_Value.GenerateAll())
                 {
-                    dictionary.Add(me54.indexSeriealized, me54 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Decorator_ChangeReturnValue me55 in this.dataListDecorator_ChangeReturnValue.GenerateAll())
+                foreach (Decorator_ChangeReturnValue node in this.dataListDecorator_ChangeReturnValue.GenerateAll())
                 {
-                    dictionary.Add(me55.indexSeriealized, me55 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Decorator_Limit me56 in this.dataListDecorator_Limit.GenerateAll())
+                foreach (Decorator_Limit node in this.dataListDecorator_Limit.GenerateAll())
                 {
-                    dictionary.Add(me56.indexSeriealized, me56 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Decorator_Repeater me57 in this.dataListDecorator_Repeater.GenerateAll())
+                foreach (Decorator_Repeater node in this.dataListDecorator_Repeater.GenerateAll())
                 {
-                    dictionary.Add(me57.indexSeriealized, me57 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Decorator_ReturnValue me58 in this.dataListDecorator_ReturnValue.GenerateAll())
+                foreach (Decorator_ReturnValue node in this.dataListDecorator_ReturnValue.GenerateAll())
                 {
-                    dictionary.Add(me58.indexSeriealized, me58 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Root me59 in this.dataListRoot.GenerateAll())
+                foreach (Root node in this.dataListRoot.GenerateAll())
                 {
-                    dictionary.Add(me59.indexSeriealized, me59 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Special_AutoMove me60 in this.dataListSpecial_AutoMove.GenerateAll())
+                foreach (Special_AutoMove node in this.dataListSpecial_AutoMove.GenerateAll())
                 {
-                    dictionary.Add(me60.indexSeriealized, me60 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Special_ManyActive me61 in this.dataListSpecial_ManyActive.GenerateAll())
+                foreach (Special_ManyActive node in this.dataListSpecial_ManyActive.GenerateAll())
                 {
-                    dictionary.Add(me61.indexSeriealized, me61 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
-                foreach (Special_ManyInstantiate me62 in this.dataListSpecial_ManyInstantiate.GenerateAll())
+                foreach (Special_ManyInstantiate node in this.dataListSpecial_ManyInstantiate.GenerateAll())
                 {
-                    dictionary.Add(me62.indexSeriealized, me62 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
                 // The lists are read in a fixed type order, not in index order. Code that needs
                 // index order must sort by key, because Dictionary enumeration order is not
                 // guaranteed.
-                foreach (Utility_TreeContainer me63 in this.dataListUtility_TreeContainer.GenerateAll())
+                foreach (Utility_TreeContainer node in this.dataListUtility_TreeContainer.GenerateAll())
                 {
-                    dictionary.Add(me63.indexSeriealized, me63 as Node);
+                    dictionary.Add(node.indexSeriealized, node);
                 }
                 // If every list is empty, this returns an empty dictionary rather than null.
                 return dictionary;
