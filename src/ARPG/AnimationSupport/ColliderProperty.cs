@@ -45,7 +45,7 @@ namespace ARPG.AnimationSupport
 		}
 		
 		//Colliderが当たったら
-		private void OnCollisionEnter2D (Collision2D incColl)
+		private void OnCollisionEnter2D (Collision2D inCollision)
 		{
 			// Only the callback matching collideType fires the trigger, so one contact never
 			// triggers twice.
@@ -54,7 +54,7 @@ namespace ARPG.AnimationSupport
 			}
 			
 			//敵のEnemyManagerはスルーする
-			if (incColl.gameObject.name == "EnemyManager") {
+			if (inCollision.gameObject.name == "EnemyManager") {
 				return;
 			}
 			

@@ -54,7 +54,7 @@ namespace ARPG.BehaviourTree
 
 				case TypeActDirection.Label:
 				{
-					bool	keepTF = true;
+					bool	faceRight = true;
 
 					// 方向を決定
 					switch (data.typeHow)
@@ -63,12 +63,11 @@ namespace ARPG.BehaviourTree
 					// the label currently holds.
 					case TypeHow.Relative:	// ターゲットと対峙する
 						_objectTo = paramsControler.GetObject<Transform>(data.labelObjectTo).gameObject;
-						// keepTF true means face right. If this object is at or to the right of
-						// the target (difference >= 0, equal x included), it faces left, towards
-						// the target.
+						// If this object is at or to the right of the target (difference >= 0,
+						// equal x included), it faces left, towards the target.
 						if (directionHandler.transform.position.x - _objectTo.transform.position.x >= 0)
 						{
-							keepTF = false;
+							faceRight = false;
 						}
 						break;
 
@@ -77,7 +76,7 @@ namespace ARPG.BehaviourTree
 							// Same uses the object fetched in OnStart, so labelObjectTo must name
 							// an object carrying a DirectionHandler.
 							DirectionHandler	direNode = _objectTo.GetComponent<DirectionHandler>();
-							keepTF = direNode.isRight;
+							faceRight = direNode.isRight;
 						}
 						break;
 					}
@@ -86,14 +85,14 @@ namespace ARPG.BehaviourTree
 					// the target.
 					if (data.inverseLabel == true)
 					{
-						keepTF = !keepTF;	// 反転
+						faceRight = !faceRight;	// 反転
 					}
 
 					// bindDireciton is cleared so that Right or Left takes effect, then restored,
 					// so a bound direction is overridden for this turn only.
 					bool keep = directionHandler.bindDireciton;
 					directionHandler.bindDireciton = false;
-					if (keepTF == true)
+					if (faceRight == true)
 					{
 						directionHandler.Right();
 					}

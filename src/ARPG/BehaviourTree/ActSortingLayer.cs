@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Linq;
 
 namespace ARPG.BehaviourTree
 {
@@ -27,17 +26,16 @@ namespace ARPG.BehaviourTree
 			// Ends one above the highest order in the same sorting layer, the target included.
 			// Orders 2 and 5 give 6, and each further run raises the target again.
 			int			maxNum = int.MinValue;
-			var children = _root.GetComponentsInChildren<Renderer>();
-			var copys = children.ToArray();
+			var renderers = _root.GetComponentsInChildren<Renderer>();
 
-			foreach (var copy in copys)
+			foreach (var renderer in renderers)
 			{
-				if (copy.sortingLayerID != _renderer.sortingLayerID)			// 一緒であるものを判断する
+				if (renderer.sortingLayerID != _renderer.sortingLayerID)			// 一緒であるものを判断する
 					continue;
 
-				if (copy.sortingOrder >= maxNum)
+				if (renderer.sortingOrder >= maxNum)
 				{
-					maxNum  = copy.sortingOrder + 1;
+					maxNum  = renderer.sortingOrder + 1;
 				}
 			}
 			_renderer.sortingOrder = maxNum;

@@ -21,7 +21,7 @@ namespace ARPG.BehaviourTree
 
         Collider2D _nodeCollider2D = null;
         Collider2D _targetCollider2D = null;
-        bool _oneSueecessed = false;
+        bool _oneSucceeded = false;
 
         bool _checkPlayerBody = false;
         PlayerManager _playerManager = null;
@@ -34,7 +34,7 @@ namespace ARPG.BehaviourTree
             // The remembered contact is cleared only when the previous result is the enum default.
             if (prevTypeStatusResult == default(TypeStatus))
             {
-                _oneSueecessed = false;
+                _oneSucceeded = false;
             }
         }
         protected override void OnStart()
@@ -78,16 +78,16 @@ namespace ARPG.BehaviourTree
                 }
 
 
-                _oneSueecessed = true;
+                _oneSucceeded = true;
                 return TypeStatus.Success;
             }
             else
             {
                 // This gives one more Success after contact is lost and then clears the flag, so
                 // the following tick fails.
-                if (!data.immediately && _oneSueecessed)
+                if (!data.immediately && _oneSucceeded)
                 {
-                    _oneSueecessed = false;
+                    _oneSucceeded = false;
                     return TypeStatus.Success;
                 }
 

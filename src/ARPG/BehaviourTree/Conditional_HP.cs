@@ -45,20 +45,20 @@ namespace ARPG.BehaviourTree
             if (data.checkType == CheckType.Rate)
                 hp = ((float)_hpStatus.hp / (float)_hpStatus.maxHP) * 100;
 
-            bool generateTarget = false;
+            bool isSuccess = false;
             switch (data.valueType)
             {
                 // Both comparisons are inclusive, so equality succeeds in either mode.
                 case ValueType.EqMore: // ターゲットの体力が一定割合以上なら
                     if (hp >= _targetHp)
-                        generateTarget = true;
+                        isSuccess = true;
                     break;
                 case ValueType.EqLess: // ターゲットの体力が一定割合以下なら
                     if (hp <= _targetHp)
-                        generateTarget = true;
+                        isSuccess = true;
                     break;
             }
-            if (generateTarget)
+            if (isSuccess)
                 return TypeStatus.Success; // 体力ok
 
             return TypeStatus.Failure; // 失敗

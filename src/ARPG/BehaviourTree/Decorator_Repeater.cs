@@ -38,14 +38,14 @@ namespace ARPG.BehaviourTree
         }
         protected override TypeStatus _OnUpdate(TypeStatus inChildStatus)
         {
-            bool istop = false;
+            bool isMatch = false;
 
             // AllResult counts every child result; the other modes count only results that match.
-            if (data.typeRepeater == TypeRepeater.AllResult) istop = true;
-            if (data.typeRepeater == TypeRepeater.Success && inChildStatus == TypeStatus.Success) istop = true;
-            if (data.typeRepeater == TypeRepeater.Failure && inChildStatus == TypeStatus.Failure) istop = true;
+            if (data.typeRepeater == TypeRepeater.AllResult) isMatch = true;
+            if (data.typeRepeater == TypeRepeater.Success && inChildStatus == TypeStatus.Success) isMatch = true;
+            if (data.typeRepeater == TypeRepeater.Failure && inChildStatus == TypeStatus.Failure) isMatch = true;
 
-            if (!istop)
+            if (!isMatch)
             {
                 // A result that does not match keeps the node running without using up a repeat.
                 return TypeStatus.Running;	// 一度止めずにやり直しておく

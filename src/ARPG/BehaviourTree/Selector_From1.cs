@@ -36,18 +36,18 @@ namespace ARPG.BehaviourTree
 
             for (int i = 0; i < children.Count; i++)
             {
-                Node chiledNode = children[i];
+                Node childNode = children[i];
                 // Each child gets the object handed on by the previous child, so a result object
                 // flows along the row.
-                chiledNode.argGameObject = argGameObject_Comp;
-                chiledNode.retGameObject = null;
+                childNode.argGameObject = argGameObject_Comp;
+                childNode.retGameObject = null;
 
                 // Once a child has returned Running or Success, later children are reset rather
                 // than run, so a previous branch does not stay half-started.
                 if (ret == TypeStatus.Failure)
                 {
-                    var retStatus = chiledNode.Update();
-                    argGameObject_Comp = chiledNode.retGameObject;
+                    var retStatus = childNode.Update();
+                    argGameObject_Comp = childNode.retGameObject;
                     if (retStatus == TypeStatus.Running)
                     {
                         ret = TypeStatus.Running;
@@ -59,7 +59,7 @@ namespace ARPG.BehaviourTree
                 }
                 else
                 {
-                    chiledNode.SetReady(true);
+                    childNode.SetReady(true);
                 }
             }
             // The last object handed on becomes this node's output, and the carrier is cleared so

@@ -12,9 +12,9 @@ namespace ARPG.Common
         public static T FindComponent<T>(string inTagName, string inObjectName)
             where T : MonoBehaviour
         {
-            GameObject[] arrayMonobehaviour = GameObject.FindGameObjectsWithTag(inTagName);
+            GameObject[] arrayGameObject = GameObject.FindGameObjectsWithTag(inTagName);
 
-            var found = System.Array.Find(arrayMonobehaviour, (GameObject obj) => obj.name == inObjectName);
+            var found = System.Array.Find(arrayGameObject, (GameObject obj) => obj.name == inObjectName);
 
             if (found == null)
             {
