@@ -38,7 +38,7 @@ namespace ARPG.BehaviourTree
 
         protected override TypeStatus OnUpdate()
         {
-            float hp = (float)_hpStatus.hp;
+            float hp = _hpStatus.hp;
 
             // Rate mode compares a percentage. For example, 30 of 120 hp gives 25, so a threshold
             // of 25 passes both EqMore and EqLess.

@@ -9,7 +9,7 @@ namespace ARPG.AnimationSupport.Function
 		public void Func_Instantiate(GameObject inEffect)
 		{
 			// The copy is parented here and placed at positionObject, which must be set.
-			GameObject go = Instantiate(inEffect) as GameObject;
+			GameObject go = Instantiate(inEffect);
 			
 			WeaponEffect we = go.AddComponent<WeaponEffect>();
 			
