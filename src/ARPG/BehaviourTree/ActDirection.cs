@@ -75,8 +75,8 @@ namespace ARPG.BehaviourTree
 						{
 							// Same uses the object fetched in OnStart, so labelObjectTo must name
 							// an object carrying a DirectionHandler.
-							DirectionHandler	direNode = _objectTo.GetComponent<DirectionHandler>();
-							faceRight = direNode.isRight;
+							DirectionHandler	handlerTo = _objectTo.GetComponent<DirectionHandler>();
+							faceRight = handlerTo.isRight;
 						}
 						break;
 					}

@@ -181,9 +181,9 @@ namespace ARPG.BehaviourTree
             return btPlayer.GetBT_Object(inKey);
         }
 
-        public void SetBT_Object(string inKey , BT_Object in_Object)
+        public void SetBT_Object(string inKey , BT_Object inObject)
         {
-            btPlayer.SetBT_Object(inKey, in_Object);
+            btPlayer.SetBT_Object(inKey, inObject);
         }
 
         /// <summary>
